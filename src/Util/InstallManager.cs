@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using zalvador.JsonStructs;
+using static zalvador.Util.m;
+
+namespace zalvador.Util
+{
+    public class InstallManager
+    {
+        private static long _lastUniqueId;
+
+        public DirectoryInfo LocalInstallDir { get; }
+
+        public List<Installation>? Installs { get; private set; }
+
+        public override string ToString() => $"Count={Installs?.Count}";
+
+        public InstallManager(DirectoryInfo localInstallDir)
+        {
+            LocalInstallDir = localInstallDir;
+        }
+
+        public async Task LoadManifestAsync(GameManager gm, CancellationToken ct)
+        {
+            CreateDirectoryTree(LocalInstallDir);
+            Installs = new List<Installation>();
+            // Only .imanifest files are loaded. Unparsable files and installs whose game or
+            // version is no longer listed are skipped silently.
+            var fis = LocalInstallDir.GetFiles("*.imanifest");
+            foreach (var file in fis)
+            {
+                if (!file.Exists)
+                    continue;
+                var str = await ReadStringFileAsync(file, ct);
+                try
+                {
+                    var installationManifest = JsonConvert.DeserializeObject<InstallationManifest>(str);
+                    if (installationManifest == null)
+                        continue;
+                    // GamesByCode is null until LoadSettings succeeds, so calling this first
+                    // throws.
+                    gm.GamesByCode!.TryGetValue(installationManifest.GameCode, out var game);
+
+                    GameVersion? gameVersion = null;
+                    game?.VersionsByKey.TryGetValue(installationManifest.VersionKey, out gameVersion);
+
+                    var installation = new Installation(gm, this, game, gameVersion, installationManifest);
+                    if (installation.RefVersion == null)
+                        continue;
+                    Installs!.Add(installation);
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+
+        /// <summary>
+        /// Millisecond ids made unique within this process: for example, two calls in the same
+        /// millisecond 1000 give 1000 and 1001. The check is not thread-safe, and a later call in
+        /// the following millisecond can still repeat an id.
+        /// </summary>
+        static long GetNextUniqueId(DateTime basis)
+        {
+            var ms = ToEpochMilliseconds(basis);
+            while (ms == _lastUniqueId)
+            {
+                ms += 1;
+            }
+
+            return _lastUniqueId = ms;
+        }
+
+        public Installation CreateInstallation(GameManager gm, GameVersion version)
+        {
+            var now = DateTime.UtcNow;
+
+            InstallationManifest sd = new InstallationManifest();
+            sd.Id = GetNextUniqueId(now);
+            sd.GameCode = version.Game.Manifest.Code;
+            sd.VersionKey = version.Version.VersionKey;
+            sd.InstallationDate = now.ToLocalTime();
+            // The folder name includes the unique id, so several installs of one game do not
+            // collide.
+            sd.LocalFolder = $"{version.Game.Manifest.Code}_{sd.Id}";
+            sd.GameManifestArchive = JsonConvert.SerializeObject(version.Game.Manifest);
+            var result = new Installation(gm, this, version.Game, version, sd);
+            Installs!.Add(result);
+            return result;
+        }
+
+        /// <summary>
+        /// Every install is rewritten on each save. Installs removed from the list keep their old
+        /// files.
+        /// </summary>
+        public async Task SaveManifestAsync(CancellationToken ct)
+        {
+            CreateDirectoryTree(LocalInstallDir);
+            foreach (var install in Installs!)
+            {
+                var text = JsonConvert.SerializeObject(install.SaveData, Formatting.None);
+                await WriteStringFileAsync(FileCombine(LocalInstallDir, install.SaveData.InstallationManifestFile), text, ct);
+            }
+        }
+    }
+}
