@@ -119,20 +119,20 @@ namespace zalvador.Ui
         private void rbGender_Click(object sender, EventArgs e)
         {
             if (rbGenderMale.Checked)
-                _model.SetGender(AccountEditFormModel.GenderType.Male);
+                _model.SetGender(0);
             else if (rbGenderFemale.Checked)
-                _model.SetGender(AccountEditFormModel.GenderType.Female);
+                _model.SetGender(1);
             else if (rbGenderOther.Checked)
-                _model.SetGender(AccountEditFormModel.GenderType.Other);
+                _model.SetGender(2);
         }
 
         private void rbMail_Click(object sender, EventArgs e)
         {
             // Anything other than Yes is sent as No.
             if (rbMailYes.Checked)
-                _model.SetMailMagazine(AccountEditFormModel.MailMagazineType.Yes);
+                _model.SetMailMagazine(1);
             else
-                _model.SetMailMagazine(AccountEditFormModel.MailMagazineType.No);
+                _model.SetMailMagazine(0);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -149,7 +149,7 @@ namespace zalvador.Ui
             if (!valid)
                 return;
 
-            await AppUtil.RetrySectionAsync(this.ParentForm, async () =>
+            await m.RetrySectionAsync(this.ParentForm, async () =>
             {
                 // A false result leaves the dialog open with its edits intact.
                 if (await _model.UpdateAsync())
@@ -166,7 +166,7 @@ namespace zalvador.Ui
             if (e.Error is TaskCanceledException)
                 return;
 
-            DialogResult result = AppUtil.ShowMessageBox(this, e.Error, MessageBoxButtons.RetryCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+            DialogResult result = m.ShowMessageBox(this, e.Error, MessageBoxButtons.RetryCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             // The Retry or Cancel choice is handed back to the model.
             e.Result = result;
         }

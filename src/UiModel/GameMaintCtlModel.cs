@@ -1,4 +1,5 @@
-using Protect.ActivationForm;
+using static Protect.ActivationForm;
+using GameVersion = zalvador.JsonStructs.GameVersion;
 using zalvador.JsonStructs;
 using zalvador.Ui;
 using zalvador.Util;
@@ -397,7 +398,7 @@ namespace zalvador.UiModel
                                     // before Program.Exit, because the launcher process terminates
                                     // right after.
                                     _install.SaveData.LastPlayedDate = DateTime.Now;
-                                    await _install.Mgr.SaveManifestAsync();
+                                    await _install.Mgr.SaveManifestAsync(ct);
 
                                     if (_isProductFree)
                                     {//フリー製品：サーバーへアカウント通知
@@ -684,7 +685,7 @@ namespace zalvador.UiModel
             try
             {
                 _install.Uninstall(parent, _exeFi);
-                await _install.Mgr.SaveManifestAsync();
+                await _install.Mgr.SaveManifestAsync(CancellationToken.None);
             }
             finally
             {

@@ -100,7 +100,7 @@ namespace zalvador.Util
             // different case counts as a different directory and triggers the copy step.
             bool updateFromDirDiffThanLocalDir = !string.Equals(localDirectory.FullName, updateDir.FullName);
             bool hasDiffFolder = !string.IsNullOrWhiteSpace(diffFolder);
-            CreateDirectoryTree(updateDir);
+            m.CreateDirectoryTree(updateDir);
 
             var toUpdate = new FileUpdates(this, updateDir);
 
@@ -135,7 +135,7 @@ namespace zalvador.Util
                         var fi2 = await IsFileValidAsync(WithinDirectory(wf.ToFileInfo(localDirectory), localDirectory), f.Crc, ct);
                         if (fi2.Valid)
                         {
-                            CreateDirectoryTree(updateFi.File.Directory);
+                            m.CreateDirectoryTree(updateFi.File.Directory);
                             fi2.File.CopyTo(updateFi.File.FullName, true);
                         }
                     }
@@ -189,7 +189,7 @@ namespace zalvador.Util
             var upa = new UpdateProgressArg(2, fu.Size, OnUpdateProgress);
             var ct = cts.Token;
             long totalProcessed = 0;
-            CreateDirectoryTree(updateDir);
+            m.CreateDirectoryTree(updateDir);
 
             // low stress check for space. arbitrarily picked 10% buffer, make sure we have it!
             string driveC = Path.GetPathRoot(TempPath);
@@ -274,7 +274,7 @@ namespace zalvador.Util
 
                         {
                             var to = WithinDirectory(FileCombine(updateDir, f.DownloadPathName), updateDir);
-                            CreateDirectoryTree(to.Directory);
+                            m.CreateDirectoryTree(to.Directory);
                             // GetTempFileName creates the file; it is deleted so that WriteToAsync
                             // starts from a fresh path.
                             var patched = new FileInfo(Path.GetTempFileName());
@@ -318,7 +318,7 @@ namespace zalvador.Util
                 {
                     var from = NetCombine(remotePath, f.DownloadPathName);
                     var to = WithinDirectory(FileCombine(updateDir, f.DownloadPathName), updateDir);
-                    CreateDirectoryTree(to.Directory);
+                    m.CreateDirectoryTree(to.Directory);
 
                     if (ct.IsCancellationRequested)
                         ct.ThrowIfCancellationRequested();

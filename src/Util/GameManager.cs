@@ -26,7 +26,7 @@ namespace zalvador.Util
         public GameManager(DirectoryInfo localManifestDir, string remoteManifestFolder)
         {
             LocalManifestDir = localManifestDir;
-            CreateDirectoryTree(localManifestDir);
+            m.CreateDirectoryTree(localManifestDir);
             RemoteManifestFolder = remoteManifestFolder;
         }
 
@@ -113,7 +113,7 @@ namespace zalvador.Util
             if (lfi.Exists)
             {
                 var locallyCachedFileText = await ReadStringFileAsync(lfi, ct);
-                var diskCrc = ToCsum(locallyCachedFileText);
+                var diskCrc = m.ToCsum(locallyCachedFileText);
                 if (diskCrc == crc)
                 {
                     return locallyCachedFileText;
@@ -121,7 +121,7 @@ namespace zalvador.Util
             }
 
             var fileText = await session.DownloadStringAsync(sourceUri, ct);
-            var rcrc = ToCsum(fileText);
+            var rcrc = m.ToCsum(fileText);
             await WriteStringFileAsync(lfi, fileText, ct);
             if (rcrc == crc)
                 return fileText;

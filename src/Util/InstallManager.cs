@@ -26,7 +26,7 @@ namespace zalvador.Util
 
         public async Task LoadManifestAsync(GameManager gm, CancellationToken ct)
         {
-            CreateDirectoryTree(LocalInstallDir);
+            m.CreateDirectoryTree(LocalInstallDir);
             Installs = new List<Installation>();
             // Only .imanifest files are loaded. Unparsable files and installs whose game or
             // version is no longer listed are skipped silently.
@@ -66,7 +66,7 @@ namespace zalvador.Util
         /// </summary>
         static long GetNextUniqueId(DateTime basis)
         {
-            var ms = ToEpochMilliseconds(basis);
+            var ms = m.ToEpochMilliseconds(basis);
             while (ms == _lastUniqueId)
             {
                 ms += 1;
@@ -99,7 +99,7 @@ namespace zalvador.Util
         /// </summary>
         public async Task SaveManifestAsync(CancellationToken ct)
         {
-            CreateDirectoryTree(LocalInstallDir);
+            m.CreateDirectoryTree(LocalInstallDir);
             foreach (var install in Installs!)
             {
                 var text = JsonConvert.SerializeObject(install.SaveData, Formatting.None);

@@ -61,7 +61,7 @@ namespace zalvador.Util
             // Write the resolved version back into the game's manifest so later lookups by
             // VersionKey find it, even when it came from the archive.
             RefGame.Manifest.Versions[SaveData.VersionKey] = gv;
-            InstallDir = Util.DirCombine(mgr.LocalInstallDir, manifest.LocalFolder);
+            InstallDir = m.DirCombine(mgr.LocalInstallDir, manifest.LocalFolder);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace zalvador.Util
             }
             // The installation manifest file is removed even when the install directory is already
             // gone, so the record does not outlive the files.
-            FileInfo testFi = Util.FileCombine(Mgr.LocalInstallDir, SaveData.InstallationManifestFile);
+            FileInfo testFi = m.FileCombine(Mgr.LocalInstallDir, SaveData.InstallationManifestFile);
             if (testFi.Exists)
                 testFi.Delete();
         }

@@ -92,7 +92,7 @@ namespace zalvador.Util {
             Result = new PhpResult();
             // When Url is null the request goes to a fixed fallback base instead of throwing on
             // the combine.
-            var newUrl = (Url ?? "_jid-!~Q_^y_^uKM[GqGROn ").NetCombine(_phpPathFileName);
+            var newUrl = m.NetCombine(Url ?? "_jid-!~Q_^y_^uKM[GqGROn ", _phpPathFileName);
             try {
                 // The MAC value is only filled in if AddMacAddress() put the key in; the order is
                 // explicit MacAddress, then any up adapter, then the adapter that routes to Url,

@@ -10,9 +10,9 @@ using zalvador.JsonStructs;
 namespace zalvador.Util {
     public class UpdateGameTool {
         readonly Installation _install;
-        readonly GameVersion _toGameVersion;
+        readonly JsonStructs.GameVersion _toGameVersion;
 
-        public UpdateGameTool(Installation install, GameVersion toGameVersion) {
+        public UpdateGameTool(Installation install, JsonStructs.GameVersion toGameVersion) {
             _install = install;
             _toGameVersion = toGameVersion;
         }
@@ -25,7 +25,7 @@ namespace zalvador.Util {
             if (install.SaveData.UpdateInProgress) return null;
             var installDir = install.InstallDir;
             if (!installDir.Exists) return null;
-            var exeManifestFi = installDir.FileCombine(Path.GetFileName(install.RefVersion.Version.Manifest.Uri));
+            var exeManifestFi = m.FileCombine(installDir, Path.GetFileName(install.RefVersion.Version.Manifest.Uri));
             if (!exeManifestFi.Exists) return null;
             var exeManifestJson = await m.ReadStringFileAsync(exeManifestFi, ct);
             // The manifest text must match the expected checksum before its file list is trusted.
@@ -38,7 +38,7 @@ namespace zalvador.Util {
                 // marker of a pending or unfinished file.
                 if (!toFi.Exists || toFi.Attributes.HasFlag(FileAttributes.Archive)) return null;
             }
-            var exeFile = installDir.FileCombine(deserializeObject.Name);
+            var exeFile = m.FileCombine(installDir, deserializeObject.Name);
             return exeFile.Exists ? exeFile : null;
         }
 
@@ -51,7 +51,7 @@ namespace zalvador.Util {
 
             // Load ExeManifest for local comparison
             var exeManifestDlUri = _toGameVersion.Manifest.Uri;
-            var exeManifestFi = installDir.FileCombine(Path.GetFileName(exeManifestDlUri));
+            var exeManifestFi = m.FileCombine(installDir, Path.GetFileName(exeManifestDlUri));
             // Starts empty, so when the manifest file already exists the checksum below fails and
             // forces a fresh download; the local copy is never read here.
             var exeManifestJson = "";

@@ -31,9 +31,9 @@ namespace zalvador.Util
         public UpdateInformation(DirectoryInfo localDri)
         {
             _localDir = localDri;
-            _localFile = _localDir.FileCombine("active_information.txt");
-            _connDir = gv.ZalvadorConnectUrl.NetCombine(INFO_DIR);
-            _connFile = _connDir.NetCombine("active_information.txt");
+            _localFile = m.FileCombine(_localDir, "active_information.txt");
+            _connDir = m.NetCombine(gv.ZalvadorConnectUrl, INFO_DIR);
+            _connFile = m.NetCombine(_connDir, "active_information.txt");
         }
 
         public async Task UpdateInformationAsync()
@@ -49,8 +49,8 @@ namespace zalvador.Util
                 await UpdateErrorFile();
             }
             // Reads line 0 of the local active file; throws if that file is missing or empty.
-            _updateInfoPath = _connDir.NetCombine(GetActiveFileName(FileType.Info));
-            _errorInfoPath = _localDir.FileCombine(LOCAL_ERROR_FILR_PATH).FullName;
+            _updateInfoPath = m.NetCombine(_connDir, GetActiveFileName(FileType.Info));
+            _errorInfoPath = m.FileCombine(_localDir, LOCAL_ERROR_FILR_PATH).FullName;
 
             InfoUpdated?.Invoke(this, EventArgs.Empty);
         }
@@ -156,7 +156,7 @@ namespace zalvador.Util
         {
             try
             {
-                if (!_localDir.FileCombine(LOCAL_ERROR_FILR_PATH).Exists)
+                if (!m.FileCombine(_localDir, LOCAL_ERROR_FILR_PATH).Exists)
                 {
                     return true;
                 }
@@ -181,7 +181,7 @@ namespace zalvador.Util
             // The error page name comes from the active file, so without that file nothing can be
             // fetched.
             if (!_localFile.Exists) return;
-            await DownloadFile(_connDir.NetCombine(GetActiveFileName(FileType.Error)), _localDir.FileCombine(LOCAL_ERROR_FILR_PATH));
+            await DownloadFile(m.NetCombine(_connDir, GetActiveFileName(FileType.Error)), m.FileCombine(_localDir, LOCAL_ERROR_FILR_PATH));
         }
 
         private async Task DownloadFile(string connFile, FileInfo localFile)

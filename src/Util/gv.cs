@@ -22,7 +22,7 @@ namespace zalvador.Util
 
         public static string GetWindowTitle()
         {
-            return PROGRAM_TITLE + " [v " + Version + "]";
+            return PROGRAM_TITLE + " [v " + m.Version + "]";
         }
 
         public static RegistryKey? OpenUserRegistryKey(string title)
@@ -61,16 +61,17 @@ namespace zalvador.Util
         public static async Task LoadGlobalValues()
         {
             if (!string.IsNullOrWhiteSpace(LAUNCHER_DOWNLOAD_ONLY_FTP_CONN))
-                LauncherFileConn = new FileConnection(FromStoredString(LAUNCHER_DOWNLOAD_ONLY_FTP_CONN));
+                LauncherFileConn = new FileConnection(m.FromStoredString(LAUNCHER_DOWNLOAD_ONLY_FTP_CONN));
             if (!string.IsNullOrWhiteSpace(GAME_DOWNLOAD_ONLY_FTP_CONN))
-                GameFileConn = new FileConnection(FromStoredString(GAME_DOWNLOAD_ONLY_FTP_CONN));
+                GameFileConn = new FileConnection(m.FromStoredString(GAME_DOWNLOAD_ONLY_FTP_CONN));
             if (!string.IsNullOrWhiteSpace(ZALVADOR_CONN_URL))
-                ZalvadorConnectUrl = FromStoredString(ZALVADOR_CONN_URL);
+                ZalvadorConnectUrl = m.FromStoredString(ZALVADOR_CONN_URL);
 
             // Local ini files, when present, override the built-in connections. These are relative
             // paths, so they resolve against the current working directory.
             LauncherFileConn = await gs("rl.ini", LauncherFileConn);
             GameFileConn = await gs("rg.ini", GameFileConn);
+            ZalvadorConnectUrl = await gsUrl("rz.ini", ZalvadorConnectUrl);
             GameInstallationDirectory = AssignGameInstallationDirectory();
         }
 
@@ -97,6 +98,29 @@ namespace zalvador.Util
             }
 
             return ftpc;
+        }
+
+        /// <summary>
+        /// Returns the file's trimmed text, or the default if the file is missing, empty or
+        /// unreadable.
+        /// </summary>
+        internal static async Task<string?> gsUrl(string fileName, string? defaultUrl)
+        {
+            try
+            {
+                FileInfo info = new FileInfo(fileName);
+                if (info.Exists)
+                {
+                    var str = await ReadStringFileAsync(info, new System.Threading.CancellationToken());
+                    if (!string.IsNullOrWhiteSpace(str))
+                        return str.Trim();
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+
+            return defaultUrl;
         }
 
     }

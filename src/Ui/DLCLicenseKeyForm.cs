@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+using zalvador.Util;
+
+namespace zalvador.Ui
+{
+    internal class DLCLicenseKeyForm : Form
+    {
+        public DLCLicenseKeyForm(UserIdentity user)
+        {
+        }
+
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace zalvador.Util
+{
+    public enum LauncherErrorCode
+    {
+        MissingToDir = 1,
+        MissingManifest,
+        MissingFromDir,
+        InvalidManifest,
+    }
+
+    public class LauncherException : Exception
+    {
+        public LauncherErrorCode Code { get; }
+
+        public LauncherException(LauncherErrorCode code, string message) : base(message)
+        {
+            Code = code;
+        }
+    }
+}

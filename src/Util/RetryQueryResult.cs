@@ -1,0 +1,9 @@
+namespace zalvador.Util
+{
+    public enum RetryQueryResult
+    {
+        NoError,
+        Retry,
+        Cancel,
+    }
+}
