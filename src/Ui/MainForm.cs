@@ -168,6 +168,7 @@ namespace zalvador.Ui {
                     Close();
                 } else {
                     tmrUpdateCheck.Interval = (int)TimeSpan.FromMinutes(15).TotalMilliseconds;
+                    tmrUpdateCheck.Start();
                 }
             } catch (System.Net.Http.HttpRequestException ex) {
                 string userMessage = "サーバーとの通信に失敗しました。\r\n" +
@@ -773,6 +774,7 @@ namespace zalvador.Ui {
 
             // tmrUpdateCheck
             tmrUpdateCheck.Interval = 300000;
+            tmrUpdateCheck.Tick += UpdateCheck_Tick;
 
             // pnlGame
             resources.ApplyResources(pnlGame, "pnlGame");

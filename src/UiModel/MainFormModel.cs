@@ -309,8 +309,8 @@ namespace zalvador.UiModel
                 }
                 else
                 {
-                    // With isDesc false the array is reversed below, so the 9999 fallback ends up
-                    // last. With isDesc true no reversal happens and the 0001 fallback sorts first
+                    // With isDesc true the array is reversed below, so the 0001 fallback ends up
+                    // last. With isDesc false no reversal happens and the 9999 fallback sorts last
                     // in ascending order.
                     date_str = isDesc ? "0001/01/01 00:00:00" : "9999/12/31 23:59:59";
                     orig_list[i] = DateTime.Parse(date_str);
@@ -333,8 +333,8 @@ namespace zalvador.UiModel
                 sorted_list[index] = null;
             }
 
-            // Array.Sort is ascending, so the reversal gives newest-first when isDesc is false.
-            if (!isDesc)
+            // Array.Sort is ascending, so the reversal gives newest-first when isDesc is true.
+            if (isDesc)
             {
                 Array.Reverse(_itemOrder);
             }
