@@ -26,7 +26,7 @@ launcher=$3; shift 3
 mkdir -p "$run"
 python3 "$here/maketree.py" "$run/ftp" --launcher-dir "$launcher" \
     --game-exe "$here/StandInGame/bin/Debug/net48/StandInGame.exe" "$@"
-python3 -m pyftpdlib -i 127.0.0.1 -p "$ftp_port" -d "$run/ftp" > "$run/ftp.log" 2>&1 &
+/usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$ftp_port" -d "$run/ftp" > "$run/ftp.log" 2>&1 &
 echo $! > "$run/ftp.pid"
 python3 "$here/webservice.py" --port "$web_port" --log "$run/web.log" --accounts "$run/accounts.json" > "$run/web.out" 2>&1 &
 echo $! > "$run/web.pid"
