@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -36,9 +37,11 @@ namespace zalvador.UiUtil
     /// Base of every view model: property change notification, start-up, disposal and exception
     /// hand-off to the view.
     /// </summary>
-    public abstract class ViewModelBase : INotifyPropertyChanged, IDisposable
+    public abstract class ViewModelBase : INotifyPropertyChanged, IDisposable, ICustomTypeDescriptor
     {
         public event PropertyChangedEventHandler PropertyChanged;
+
+        private readonly Dictionary<Delegate, PropertyChangedEventHandler> _changedHandlers = new Dictionary<Delegate, PropertyChangedEventHandler>();
 
         public event ExceptionEventHandler OnException;
 
@@ -66,6 +69,68 @@ namespace zalvador.UiUtil
             OnPropertyChanged(propertyName);
             return true;
         }
+
+        #region ICustomTypeDescriptor
+
+        // Mono's data binding listens only to "<Property>Changed" events, so each property gets
+        // one that PropertyChanged raises.
+        private sealed class ChangedEventDescriptor : EventDescriptor
+        {
+            private readonly string _property;
+
+            public ChangedEventDescriptor(string property) : base(property + "Changed", null)
+            {
+                _property = property;
+            }
+
+            public override Type ComponentType => typeof(ViewModelBase);
+            public override Type EventType => typeof(EventHandler);
+            public override bool IsMulticast => true;
+
+            public override void AddEventHandler(object component, Delegate value)
+            {
+                var model = (ViewModelBase)component;
+                PropertyChangedEventHandler handler = (s, e) =>
+                {
+                    if (e.PropertyName == _property)
+                    {
+                        ((EventHandler)value)(s, EventArgs.Empty);
+                    }
+                };
+                model._changedHandlers[value] = handler;
+                model.PropertyChanged += handler;
+            }
+
+            public override void RemoveEventHandler(object component, Delegate value)
+            {
+                var model = (ViewModelBase)component;
+                if (model._changedHandlers.TryGetValue(value, out var handler))
+                {
+                    model.PropertyChanged -= handler;
+                    model._changedHandlers.Remove(value);
+                }
+            }
+        }
+
+        EventDescriptorCollection ICustomTypeDescriptor.GetEvents() => ((ICustomTypeDescriptor)this).GetEvents(null);
+
+        EventDescriptorCollection ICustomTypeDescriptor.GetEvents(Attribute[] attributes) =>
+            new EventDescriptorCollection(TypeDescriptor.GetEvents(this, attributes, true).Cast<EventDescriptor>()
+                .Concat(TypeDescriptor.GetProperties(this, true).Cast<PropertyDescriptor>().Select(p => new ChangedEventDescriptor(p.Name)))
+                .ToArray());
+
+        AttributeCollection ICustomTypeDescriptor.GetAttributes() => TypeDescriptor.GetAttributes(this, true);
+        string ICustomTypeDescriptor.GetClassName() => TypeDescriptor.GetClassName(this, true);
+        string ICustomTypeDescriptor.GetComponentName() => TypeDescriptor.GetComponentName(this, true);
+        TypeConverter ICustomTypeDescriptor.GetConverter() => TypeDescriptor.GetConverter(this, true);
+        EventDescriptor ICustomTypeDescriptor.GetDefaultEvent() => TypeDescriptor.GetDefaultEvent(this, true);
+        PropertyDescriptor ICustomTypeDescriptor.GetDefaultProperty() => TypeDescriptor.GetDefaultProperty(this, true);
+        object ICustomTypeDescriptor.GetEditor(Type editorBaseType) => TypeDescriptor.GetEditor(this, editorBaseType, true);
+        PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties() => TypeDescriptor.GetProperties(this, true);
+        PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties(Attribute[] attributes) => TypeDescriptor.GetProperties(this, attributes, true);
+        object ICustomTypeDescriptor.GetPropertyOwner(PropertyDescriptor pd) => this;
+
+        #endregion
 
         /// <summary>
         /// Hands the exception to the view and returns its answer; None when no view listens.
