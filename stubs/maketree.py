@@ -51,12 +51,12 @@ def exe_manifest(name, root):
     return {'Name': name, 'FileCount': count, 'Contents': contents}
 
 
-def make_game(out, game_exe):
+def make_game(out, game_exe, older_only):
     locations = []
     for code, pid, name, released, versions in GAMES:
         gm = {'Code': code, 'Name': name, 'ProductId': pid, 'RegKey': code, 'Released': released,
               'ManualFile': 'manual.txt', 'Folder': code, 'Versions': {}}
-        for key, sort_id, vreleased in versions:
+        for key, sort_id, vreleased in versions[:1] if older_only else versions:
             base = f'vers/{code}/{key}'
             files = os.path.join(out, base, 'files')
             os.makedirs(os.path.join(files, 'data'))
@@ -88,10 +88,11 @@ def main():
     ap.add_argument('--launcher-dir', required=True)
     ap.add_argument('--game-exe', required=True)
     ap.add_argument('--publish-newer', action='store_true')
+    ap.add_argument('--older-only', action='store_true', help='publish only the first version of each game')
     a = ap.parse_args()
     for sub in ('game', 'launcher'):
         shutil.rmtree(os.path.join(a.outdir, sub), ignore_errors=True)
-    make_game(os.path.join(a.outdir, 'game'), a.game_exe)
+    make_game(os.path.join(a.outdir, 'game'), a.game_exe, a.older_only)
     make_launcher(os.path.join(a.outdir, 'launcher'), a.launcher_dir, a.publish_newer)
 
 
