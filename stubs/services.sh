@@ -23,6 +23,11 @@ if [ "$cmd" = stop ]; then
 fi
 
 launcher=$3; shift 3
+for port in "$ftp_port" "$web_port"; do
+    if python3 -c "import socket; socket.create_connection(('127.0.0.1', $port), 1)" 2>/dev/null; then
+        echo "port $port is in use: stop what runs there first" >&2; exit 1
+    fi
+done
 mkdir -p "$run"
 python3 "$here/maketree.py" "$run/ftp" --launcher-dir "$launcher" \
     --game-exe "$here/StandInGame/bin/Debug/net48/StandInGame.exe" "$@"

@@ -40,6 +40,23 @@ namespace zalvador.Tests
         }
 
         public static string NewMail() => $"u{Guid.NewGuid():N}@example.com";
+
+        public static DirectoryInfo NewDir() =>
+            Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "zt" + Guid.NewGuid().ToString("N")));
+
+        /// <summary>
+        /// A launcher folder on the file server whose manifest lists no file, so the launcher
+        /// that runs the tests counts as up to date.
+        /// </summary>
+        public static async Task LoadWithCurrentLauncherAsync()
+        {
+            var dir = Directory.CreateDirectory(Path.Combine(Run, "ftp", "current"));
+            File.WriteAllText(Path.Combine(dir.FullName, "manifest_active.txt"), "current.manifest");
+            File.WriteAllText(Path.Combine(dir.FullName, "current.manifest"), "{\"Name\":\"zalvador.exe\",\"FileCount\":0}");
+            await LoadAsync();
+            File.WriteAllText("rl.ini", File.ReadAllText("rl.ini").Replace("/launcher", "/current"));
+            await gv.LoadGlobalValues();
+        }
     }
 
     /// <summary>
@@ -71,5 +88,33 @@ namespace zalvador.Tests
         }
 
         public void Dispose() => _timer.Dispose();
+    }
+}
+
+namespace zalvador.Tests
+{
+    using System.Threading;
+    using zalvador.FileUtil;
+
+    /// <summary>
+    /// A file source that counts the texts it downloads.
+    /// </summary>
+    internal sealed class CountingSource : IFileSource
+    {
+        private readonly IFileSource _inner;
+        public int Downloads { get; set; }
+
+        public CountingSource(IFileSource inner) => _inner = inner;
+
+        public void Open() => _inner.Open();
+        public Task<string> DownloadStringAsync(string path, CancellationToken ct)
+        {
+            Downloads++;
+            return _inner.DownloadStringAsync(path, ct);
+        }
+        public bool FileExists(string path) => _inner.FileExists(path);
+        public FileSourceInfo GetFileInfo(string path) => _inner.GetFileInfo(path);
+        public FileDownload GetFileAsync(string path, DirectoryInfo toDir, CancellationToken ct) => _inner.GetFileAsync(path, toDir, ct);
+        public void Dispose() => _inner.Dispose();
     }
 }
