@@ -6,7 +6,7 @@ dotnet build zalvador.sln -nologo -v q
 run=$PWD/run/test
 rm -rf "$run"
 if [ -z "${DISPLAY:-}" ]; then
-    Xvfb :91 -screen 0 1280x1024x24 > /dev/null 2>&1 & xvfb=$!
+    Xvfb :91 -noreset -screen 0 1280x1024x24 > /dev/null 2>&1 & xvfb=$!
     export DISPLAY=:91
 fi
 trap 'bash stubs/services.sh stop "$run"; [ -z "${xvfb:-}" ] || kill $xvfb' EXIT

@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Starts and stops the stand-ins: the file server (Debian's pyftpdlib serving the tree that
+# Starts and stops the stand-ins: the file server (stubs/ftpserver.py over Debian's pyftpdlib, serving the tree that
 # stubs/maketree.py writes) and the web service (stubs/webservice.py), and writes the three ini
 # files that point the launcher at them.
 # usage: stubs/services.sh start RUNDIR LAUNCHERDIR [--publish-newer] | stop RUNDIR
@@ -31,7 +31,7 @@ done
 mkdir -p "$run"
 python3 "$here/maketree.py" "$run/ftp" --launcher-dir "$launcher" \
     --game-exe "$here/StandInGame/bin/Debug/net48/StandInGame.exe" "$@"
-/usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$ftp_port" -d "$run/ftp" > "$run/ftp.log" 2>&1 &
+/usr/bin/python3 "$here/ftpserver.py" "$ftp_port" "$run/ftp" > "$run/ftp.log" 2>&1 &
 echo $! > "$run/ftp.pid"
 python3 "$here/webservice.py" --port "$web_port" --log "$run/web.log" --accounts "$run/accounts.json" > "$run/web.out" 2>&1 &
 echo $! > "$run/web.pid"

@@ -45,6 +45,22 @@ namespace zalvador.Tests
             Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "zt" + Guid.NewGuid().ToString("N")));
 
         /// <summary>
+        /// Removes the installs that earlier tests left in the launcher's install folder.
+        /// </summary>
+        public static void CleanInstalls()
+        {
+            var dir = gv.GameInstallationDirectory;
+            foreach (var fi in dir.GetFiles("*.imanifest"))
+            {
+                fi.Delete();
+            }
+            foreach (var di in dir.GetDirectories("sample*_*"))
+            {
+                di.Delete(true);
+            }
+        }
+
+        /// <summary>
         /// A launcher folder on the file server whose manifest lists no file, so the launcher
         /// that runs the tests counts as up to date.
         /// </summary>
