@@ -10,14 +10,7 @@ using zalvador.Util;
 namespace zalvador.Tests
 {
     // Models make controls on pool threads; a WinForms context there would catch their awaits.
-    public abstract class NoFormsContext : IDisposable
-    {
-        protected NoFormsContext() => WindowsFormsSynchronizationContext.AutoInstall = false;
-
-        public void Dispose() => WindowsFormsSynchronizationContext.AutoInstall = true;
-    }
-
-    public class AccountTests : NoFormsContext
+    public class AccountTests
     {
         private const string Pw = "パスワードが正しく入力されていません。", Dob = "生年月日が正しく入力されていません。",
             Zip = "郵便番号が正しく入力されていません。", NoId = "ID（メールアドレス）が入力されていません。",

@@ -7,7 +7,7 @@ using zalvador.Util;
 
 namespace zalvador.Tests
 {
-    public class DlcTests : NoFormsContext
+    public class DlcTests
     {
         private const string Wrong = "DLCキーが正しく入力されていません。";
         private static readonly UserIdentity User = new UserIdentity("dlc@example.com", "abcd1234");

@@ -11,10 +11,6 @@ using zalvador.Util;
 
 namespace zalvador.Tests
 {
-    /// <summary>
-    /// The bodies run on the thread pool: there the dialogs' own message loops carry the awaits,
-    /// as the launcher's message loop does.
-    /// </summary>
     public class GameTests
     {
         private static readonly CancellationToken None = CancellationToken.None;
@@ -27,6 +23,14 @@ namespace zalvador.Tests
             await Stand.LoadWithCurrentLauncherAsync();
             var main = new MainFormModel();
             main.OnSelfUpdate += (tool, ct) => Task.CompletedTask;
+            // the main window starts each new panel when it shows it
+            main.Items.CollectionChanged += (s, e) =>
+            {
+                foreach (GameMaintCtl item in e.NewItems ?? new GameMaintCtl[0])
+                {
+                    _ = item.Model.StartAsync();
+                }
+            };
             await main.StartAsync();
             if (user != null)
             {
@@ -56,6 +60,7 @@ namespace zalvador.Tests
             panel.OnLicense = (install, function) => DialogResult.Cancel;
             panel.OnLogin = () => DialogResult.Cancel;
             await panel.StartAsync();
+            await panel.ProcessState(false, false, false, None);
             return panel;
         }
 
@@ -84,136 +89,117 @@ namespace zalvador.Tests
         [Fact]
         public async Task Start_InstallsAFreeGameRunsItAndEndsTheLauncher()
         {
-            await Task.Run(async () =>
+            await Stand.LoadAsync();
+            Stand.CleanInstalls();
+            var user = await WebServiceTests.RegisterAsync();
+            var panel = await PanelAsync(await StartAsync(user), "sample2");
+            Environment.ExitCode = -1;
+
+            await panel.ProcessState(true, false, true, None);
+
+            var dir = panel.Install.InstallDir;
+            Assert.True(File.Exists(Path.Combine(dir.FullName, "sample2.exe")));
+            Assert.True(File.Exists(Path.Combine(dir.Parent.FullName, panel.Install.SaveData.InstallationManifestFile)));
+            var played = new FileInfo(Path.Combine(dir.FullName, "played.txt"));
+            for (int i = 0; i < 100 && !played.Exists; i++)
             {
-                await Stand.LoadAsync();
-                Stand.CleanInstalls();
-                var user = await WebServiceTests.RegisterAsync();
-                var panel = await PanelAsync(await StartAsync(user), "sample2");
-                Environment.ExitCode = -1;
-
-                await panel.ProcessState(true, false, true, None);
-
-                var dir = panel.Install.InstallDir;
-                Assert.True(File.Exists(Path.Combine(dir.FullName, "sample2.exe")));
-                Assert.True(File.Exists(Path.Combine(dir.Parent.FullName, panel.Install.SaveData.InstallationManifestFile)));
-                var played = new FileInfo(Path.Combine(dir.FullName, "played.txt"));
-                for (int i = 0; i < 100 && !played.Exists; i++)
-                {
-                    await Task.Delay(100);
-                    played.Refresh();
-                }
-                Assert.EndsWith("/D" + dir.FullName + Path.DirectorySeparatorChar, File.ReadAllText(played.FullName).Trim());
-                Assert.Contains($"FREEPRODUCT {user.Id} P0002", File.ReadAllText(Path.Combine(Stand.Run, "web.log")));
-                Assert.Equal((int)ReturnCodes.Ok, Environment.ExitCode);
-            });
+                await Task.Delay(100);
+                played.Refresh();
+            }
+            Assert.EndsWith("/D" + dir.FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, File.ReadAllText(played.FullName).Trim());
+            Assert.Contains($"FREEPRODUCT {user.Id} P0002", File.ReadAllText(Path.Combine(Stand.Run, "web.log")));
+            Assert.Equal((int)ReturnCodes.Ok, Environment.ExitCode);
         }
 
         [Fact]
         public async Task Start_WhileSignedOutAsksForSignInFirst()
         {
-            await Task.Run(async () =>
-            {
-                var panel = await PanelAsync(await StartAsync(null), "sample2");
-                bool asked = false;
-                panel.OnLogin = () => { asked = true; return DialogResult.Cancel; };
-                await panel.ProcessState(true, false, true, None);
-                Assert.True(asked);
-                Assert.False(panel.Install.InstallDir.Exists);
-            });
+            await Stand.LoadAsync();
+            Stand.CleanInstalls();
+            var panel = await PanelAsync(await StartAsync(null), "sample2");
+            bool asked = false;
+            panel.OnLogin = () => { asked = true; return DialogResult.Cancel; };
+            await panel.ProcessState(true, false, true, None);
+            Assert.True(asked);
+            Assert.False(panel.Install.InstallDir.Exists);
         }
 
         [Fact]
         public async Task Update_BringsAnOlderInstallToTheNewestVersion()
         {
-            await Task.Run(async () =>
-            {
-                var older = await InstallAsync("sample1", "1.0.0");
-                var panel = await PanelAsync(await StartAsync(await WebServiceTests.RegisterAsync()), "sample1");
-                Assert.Equal(older.SaveData.LocalFolder, panel.Install.SaveData.LocalFolder);
-                Assert.True(panel.UpdateEnabled);
+            var older = await InstallAsync("sample1", "1.0.0");
+            var panel = await PanelAsync(await StartAsync(await WebServiceTests.RegisterAsync()), "sample1");
+            Assert.Equal(older.SaveData.LocalFolder, panel.Install.SaveData.LocalFolder);
+            Assert.True(panel.UpdateEnabled);
 
-                Assert.Equal(DialogResult.OK, await panel.UpgradeAsync());
+            Assert.Equal(DialogResult.OK, await panel.UpgradeAsync());
 
-                Assert.Equal("1.1.0", panel.Install.SaveData.VersionKey);
-                Assert.Contains("Ver.1.1.0", Data(panel.Install, "sample1"));
-                Assert.Equal("Ver.1.1.0", panel.Notes);
-            });
+            Assert.Equal("1.1.0", panel.Install.SaveData.VersionKey);
+            Assert.Contains("Ver.1.1.0", Data(panel.Install, "sample1"));
+            Assert.Equal("Ver.1.1.0", panel.Notes);
         }
 
         [Fact]
         public async Task FileCheck_RepairsADeletedAndAChangedFile()
         {
-            await Task.Run(async () =>
-            {
-                var install = await InstallAsync("sample2", "1.0.0");
-                var manual = Path.Combine(install.InstallDir.FullName, "manual.txt");
-                string text = File.ReadAllText(manual);
-                File.WriteAllText(manual, "damaged");
-                File.Delete(Path.Combine(install.InstallDir.FullName, "data", "sample2.dat"));
-                Assert.Null(await UpdateGameTool.IsInstallValid(install, None));
+            var install = await InstallAsync("sample2", "1.0.0");
+            var manual = Path.Combine(install.InstallDir.FullName, "manual.txt");
+            string text = File.ReadAllText(manual);
+            File.WriteAllText(manual, "damaged");
+            File.Delete(Path.Combine(install.InstallDir.FullName, "data", "sample2.dat"));
+            Assert.Null(await UpdateGameTool.IsInstallValid(install, None));
 
-                var panel = await PanelAsync(await StartAsync(await WebServiceTests.RegisterAsync()), "sample2");
-                await panel.ProcessState(true, false, false, None);
+            var panel = await PanelAsync(await StartAsync(await WebServiceTests.RegisterAsync()), "sample2");
+            await panel.ProcessState(true, false, false, None);
 
-                Assert.Equal(text, File.ReadAllText(manual));
-                Assert.Contains("Ver.1.0.0", Data(install, "sample2"));
-                Assert.NotNull(await UpdateGameTool.IsInstallValid(panel.Install, None));
-            });
+            Assert.Equal(text, File.ReadAllText(manual));
+            Assert.Contains("Ver.1.0.0", Data(install, "sample2"));
+            Assert.NotNull(await UpdateGameTool.IsInstallValid(panel.Install, None));
         }
 
         [Fact]
         public async Task IsInstallValid_RejectsAHalfDoneUpdate()
         {
-            await Task.Run(async () =>
-            {
-                var install = await InstallAsync("sample2", "1.0.0");
-                Assert.NotNull(await UpdateGameTool.IsInstallValid(install, None));
-                install.SaveData.UpdateInProgress = true;
-                Assert.Null(await UpdateGameTool.IsInstallValid(install, None));
-            });
+            var install = await InstallAsync("sample2", "1.0.0");
+            Assert.NotNull(await UpdateGameTool.IsInstallValid(install, None));
+            install.SaveData.UpdateInProgress = true;
+            Assert.Null(await UpdateGameTool.IsInstallValid(install, None));
         }
 
         [Fact]
         public async Task Uninstall_RemovesTheFolderAndItsRecord()
         {
-            await Task.Run(async () =>
-            {
-                await InstallAsync("sample2", "1.0.0");
-                var panel = await PanelAsync(await StartAsync(await WebServiceTests.RegisterAsync()), "sample2");
-                var record = Path.Combine(gv.GameInstallationDirectory.FullName, panel.Install.SaveData.InstallationManifestFile);
+            await InstallAsync("sample2", "1.0.0");
+            var panel = await PanelAsync(await StartAsync(await WebServiceTests.RegisterAsync()), "sample2");
+            var record = Path.Combine(gv.GameInstallationDirectory.FullName, panel.Install.SaveData.InstallationManifestFile);
 
-                await panel.UninstallAsync(null);
+            await panel.UninstallAsync(null);
 
-                Assert.False(Directory.Exists(panel.Install.InstallDir.FullName));
-                Assert.False(File.Exists(record));
-            });
+            Assert.False(Directory.Exists(panel.Install.InstallDir.FullName));
+            Assert.False(File.Exists(record));
         }
 
         [Fact]
         public async Task Activation_IsRefusedAndThePaidGameStaysUnpurchased()
         {
-            await Task.Run(async () =>
+            await Stand.LoadAsync();
+            Stand.CleanInstalls();
+            var main = await StartAsync(await WebServiceTests.RegisterAsync());
+            var panel = await PanelAsync(main, "sample3");
+            bool? activated = null;
+            panel.OnLicense = (install, function) =>
             {
-                await Stand.LoadAsync();
-                Stand.CleanInstalls();
-                var main = await StartAsync(await WebServiceTests.RegisterAsync());
-                var panel = await PanelAsync(main, "sample3");
-                bool? activated = null;
-                panel.OnLicense = (install, function) =>
-                {
-                    activated = new ActivationFormModel(new Control(), main.User, install).ActivateAsync("ABCD2345EFGH").Result;
-                    return activated == true ? DialogResult.OK : DialogResult.Cancel;
-                };
-                using (var dialogs = new Dialogs())
-                {
-                    await panel.ProcessState(true, false, true, None);
-                    Assert.Equal(new[] { "ライセンスキーが無効です。" }, dialogs.Messages);
-                }
-                Assert.False(activated);
-                Assert.Equal("", panel.Install.RefGame.Registry.LicenseKey);
-                Assert.Equal("未購入", panel.Notes);
-            });
+                activated = new ActivationFormModel(new Control(), main.User, install).ActivateAsync("ABCD2345EFGH").Result;
+                return activated == true ? DialogResult.OK : DialogResult.Cancel;
+            };
+            using (var dialogs = new Dialogs())
+            {
+                await panel.ProcessState(true, false, true, None);
+                Assert.Equal(new[] { "ライセンスキーが無効です。" }, dialogs.Messages);
+            }
+            Assert.False(activated);
+            Assert.Equal("", panel.Install.RefGame.Registry.LicenseKey);
+            Assert.Equal("未購入", panel.Notes);
         }
     }
 }
