@@ -13,4 +13,4 @@ cp "$run"/r?.ini "$run/launcher/"
 cd "$run/launcher"
 MONO_IOMAP=all mono zalvador.exe || true
 # a self-update restarts the launcher in another process: keep the stand-ins until it ends
-while pgrep -f "zalvador\.exe" > /dev/null; do sleep 1; done
+while pgrep -f "^[^ ]*mono[^ ]* .*zalvador\.exe" > /dev/null; do sleep 1; done

@@ -457,6 +457,8 @@ namespace zalvador.Ui {
         /// </summary>
         public static void SetupToolStrip(ToolStrip ms) {
             ms.Renderer = new MyRenderer();
+            // Mono's drop-down menus take the manager's renderer rather than their owner's.
+            ToolStripManager.Renderer = ms.Renderer;
         }
 
         /// <summary>
@@ -580,6 +582,9 @@ namespace zalvador.Ui {
                 public override System.Drawing.Color MenuItemSelectedGradientEnd        => System.Drawing.ColorTranslator.FromHtml("#232323");
                 public override System.Drawing.Color MenuItemPressedGradientBegin       => System.Drawing.ColorTranslator.FromHtml("#4C4A48");
                 public override System.Drawing.Color MenuItemPressedGradientEnd         => System.Drawing.ColorTranslator.FromHtml("#5F5D5B");
+                public override System.Drawing.Color MenuStripGradientBegin             => System.Drawing.ColorTranslator.FromHtml("#232323");
+                public override System.Drawing.Color MenuStripGradientEnd               => System.Drawing.ColorTranslator.FromHtml("#232323");
+                public override System.Drawing.Color ToolStripDropDownBackground        => System.Drawing.ColorTranslator.FromHtml("#232323");
             }
         }
         #endregion
