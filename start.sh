@@ -8,6 +8,7 @@ run=$PWD/run
 mkdir -p "$run/launcher"
 cp -ru src/bin/Debug/net48/. "$run/launcher/"
 trap 'bash stubs/services.sh stop "$run"' EXIT
+trap 'exit 1' INT TERM
 bash stubs/services.sh start "$run" "$run/launcher" "$@"
 cp "$run"/r?.ini "$run/launcher/"
 cd "$run/launcher"

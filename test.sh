@@ -10,6 +10,7 @@ if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:91
 fi
 trap 'bash stubs/services.sh stop "$run"; [ -z "${xvfb:-}" ] || kill $xvfb' EXIT
+trap 'exit 1' INT TERM
 bash stubs/services.sh start "$run" src/bin/Debug/net48
 export ZALVADOR_RUN=$run
 dotnet test tests/zalvador.Tests --no-build -nologo "$@"
