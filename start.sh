@@ -11,7 +11,6 @@ trap 'bash stubs/services.sh stop "$run"' EXIT
 trap 'exit 1' INT TERM
 bash stubs/services.sh start "$run" "$run/launcher" "$@"
 cp "$run"/r?.ini "$run/launcher/"
-cd "$run/launcher"
-MONO_IOMAP=all mono zalvador.exe || true
+(cd "$run/launcher" && MONO_IOMAP=all mono zalvador.exe) || true
 # a self-update restarts the launcher in another process: keep the stand-ins until it ends
 while pgrep -f "^[^ ]*mono[^ ]* .*zalvador\.exe" > /dev/null; do sleep 1; done

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Xunit;
 using zalvador.JsonStructs;
+using zalvador.UiModel;
 using zalvador.Util;
 
 namespace zalvador.Tests
@@ -52,6 +53,21 @@ namespace zalvador.Tests
                 File.ReadAllText(Path.Combine(tool.UpdateDir.FullName, "zalvador.exe.config")));
             Assert.True(tool.ManifestFile.Exists);
             Assert.True(await new ExeManifestManager(tool.Manifest).ValidateFilesAsync(tool.UpdateDir, None));
+        }
+
+        [Fact]
+        public async Task UpdateTimer_ShowsTheUpdateItemOnlyWhenTheLauncherIsOutOfDate()
+        {
+            await Stand.LoadWithCurrentLauncherAsync();
+            var model = new MainFormModel();
+            await model.StartAsync();
+            await model.CheckForUpdate();
+            Assert.False(model.LauncherUpdateAvailableEnabled);
+
+            // the published launcher is not the test host that runs the tests
+            await Stand.LoadAsync();
+            await model.CheckForUpdate();
+            Assert.True(model.LauncherUpdateAvailableEnabled);
         }
 
         [Fact]
