@@ -22,8 +22,6 @@ namespace zalvador.Ui
             _model.OnException += ModelException;
 
             lblTitle.DataBindings.Add("Text", _model, "Title");
-            // Mono's bindings do not follow INotifyPropertyChanged, so the title is re-read.
-            _model.PropertyChanged += (o, args) => lblTitle.DataBindings[0].ReadValue();
             btnPurchase.Click += btnPurchase_Click;
             btnDetail.Click += btnDetail_Click;
 
