@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts both stand-ins, writes rl.ini / rg.ini / rz.ini and starts the launcher from run/launcher.
 # ./start.sh --publish-newer publishes a newer launcher on the stand-in file server first.
+# ./start.sh --older-only publishes only the first version of each game.
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build zalvador.sln -nologo -v q

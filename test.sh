@@ -13,7 +13,6 @@ trap 'bash stubs/services.sh stop "$run"; [ -z "${xvfb:-}" ] || kill $xvfb' EXIT
 trap 'exit 1' INT TERM
 bash stubs/services.sh start "$run" src/bin/Debug/net48
 export ZALVADOR_RUN=$run
-set -o pipefail
 dotnet test tests/zalvador.Tests --no-build -nologo "$@" | tee "$run/test.out"
 # the plain closing line: N passed, N failed
 grep -oE "Failed: +[0-9]+, Passed: +[0-9]+" "$run/test.out" | awk '{f += $2; p += $4} END {print p " passed, " f " failed"}'

@@ -2,7 +2,7 @@
 # Starts and stops the stand-ins: the file server (stubs/ftpserver.py over Debian's pyftpdlib, serving the tree that
 # stubs/maketree.py writes) and the web service (stubs/webservice.py), and writes the three ini
 # files that point the launcher at them.
-# usage: stubs/services.sh start RUNDIR LAUNCHERDIR [--publish-newer] | stop RUNDIR
+# usage: stubs/services.sh start RUNDIR LAUNCHERDIR [--publish-newer] [--older-only] | stop RUNDIR
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 cmd=$1 run=$2
@@ -18,7 +18,7 @@ wait_port() {
 }
 
 if [ "$cmd" = stop ]; then
-    for f in "$run"/*.pid; do [ -e "$f" ] && kill "$(cat "$f")" 2>/dev/null; rm -f "$f"; done
+    for f in "$run"/*.pid; do [ -e "$f" ] && { kill "$(cat "$f")" 2>/dev/null || true; rm -f "$f"; }; done
     exit 0
 fi
 

@@ -26,8 +26,12 @@ namespace zalvador.Ui
                 {
                     SetStatus("ファイルをコピーしています。");
                     _tool.Apply(this, _tool.ExeToUpdate.Directory, _tool.UpdateFromDir);
-                    SetStatus("ランチャーを起動しています。");
-                    Process.Start(new ProcessStartInfo(_tool.ExeToUpdate.FullName) { UseShellExecute = false, WorkingDirectory = Environment.CurrentDirectory });
+                    // Apply ends a cancelled update with SelfUpdateCancel: the launcher is not started then.
+                    if (Environment.ExitCode != (int)ReturnCodes.SelfUpdateCancel)
+                    {
+                        SetStatus("ランチャーを起動しています。");
+                        Process.Start(new ProcessStartInfo(_tool.ExeToUpdate.FullName) { UseShellExecute = false, WorkingDirectory = Environment.CurrentDirectory });
+                    }
                 }
                 else
                 {

@@ -329,6 +329,8 @@ namespace zalvador.Ui {
         }
 
         void OnClosed(object sender, EventArgs e) {
+            (Properties.Settings.Default.F1Size, Properties.Settings.Default.F1Location, Properties.Settings.Default.F1State) = zalvador.Util.m.GetSizePosition(this);
+            Properties.Settings.Default.Save();
             _model?.Dispose();
         }
 

@@ -20,13 +20,11 @@ namespace zalvador.UiUtil
     /// </summary>
     public class ExceptionArgs : EventArgs
     {
-        public ExceptionOperationOption Option { get; }
         public Exception Error { get; }
         public DialogResult Result { get; set; } = DialogResult.None;
 
-        public ExceptionArgs(ExceptionOperationOption option, Exception error)
+        public ExceptionArgs(Exception error)
         {
-            Option = option;
             Error = error;
         }
     }
@@ -137,7 +135,7 @@ namespace zalvador.UiUtil
         /// </summary>
         protected DialogResult HandleException(ExceptionOperationOption option, Exception ex)
         {
-            var args = new ExceptionArgs(option, ex);
+            var args = new ExceptionArgs(ex);
             OnException?.Invoke(this, args);
             return args.Result;
         }

@@ -99,8 +99,6 @@ namespace zalvador.Util
             FileInfo testFi = m.FileCombine(Mgr.LocalInstallDir, SaveData.InstallationManifestFile);
             if (testFi.Exists)
                 testFi.Delete();
-            // Off the list, so the next save does not write the record back.
-            Mgr.Installs?.Remove(this);
         }
 
     }

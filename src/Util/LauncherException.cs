@@ -12,11 +12,8 @@ namespace zalvador.Util
 
     public class LauncherException : Exception
     {
-        public LauncherErrorCode Code { get; }
-
         public LauncherException(LauncherErrorCode code, string message) : base(message)
         {
-            Code = code;
         }
     }
 }

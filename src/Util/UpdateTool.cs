@@ -26,8 +26,6 @@ namespace zalvador.Util
         private ExeManifestManager _mgr;
         private FileUpdates _updates;
 
-        public ExeManifest Manifest { get; private set; }
-
         /// <summary>
         /// The folder the new launcher is put together in.
         /// </summary>
@@ -53,9 +51,9 @@ namespace zalvador.Util
                 string name = active.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
                 _manifestText = await session.DownloadStringAsync(name, ct);
             }
-            Manifest = JsonConvert.DeserializeObject<ExeManifest>(_manifestText)
+            var manifest = JsonConvert.DeserializeObject<ExeManifest>(_manifestText)
                 ?? throw new LauncherException(LauncherErrorCode.InvalidManifest, $"Invalid launcher manifest on {_conn}");
-            _mgr = new ExeManifestManager(Manifest);
+            _mgr = new ExeManifestManager(manifest);
         }
 
         /// <summary>

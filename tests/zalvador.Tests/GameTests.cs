@@ -167,16 +167,23 @@ namespace zalvador.Tests
         }
 
         [Fact]
-        public async Task Uninstall_RemovesTheFolderAndItsRecord()
+        public async Task Uninstall_RemovesTheFilesAndAReinstallIsFoundAtTheNextStart()
         {
             await InstallAsync("sample2", "1.0.0");
-            var panel = await PanelAsync(await StartAsync(await WebServiceTests.RegisterAsync()), "sample2");
-            var record = Path.Combine(gv.GameInstallationDirectory.FullName, panel.Install.SaveData.InstallationManifestFile);
+            var user = await WebServiceTests.RegisterAsync();
+            var panel = await PanelAsync(await StartAsync(user), "sample2");
+            Assert.True(panel.UninstallEnabled);
 
             await panel.UninstallAsync(null);
 
             Assert.False(Directory.Exists(panel.Install.InstallDir.FullName));
-            Assert.False(File.Exists(record));
+            Assert.False(panel.UninstallEnabled);
+            // Start on the same panel: the file check installs it again
+            await panel.ProcessState(true, false, false, None);
+
+            var next = await PanelAsync(await StartAsync(user), "sample2");
+            Assert.True(next.UninstallEnabled);
+            Assert.NotNull(await UpdateGameTool.IsInstallValid(next.Install, None));
         }
 
         [Fact]

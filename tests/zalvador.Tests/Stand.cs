@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Xunit;
 using zalvador.Ui;
 using zalvador.Util;
 
@@ -83,6 +85,7 @@ namespace zalvador.Tests
         private readonly System.Threading.Timer _timer;
         private readonly HashSet<Form> _seen = new HashSet<Form>();
         public List<string> Messages { get; } = new List<string>();
+        public List<string> Buttons { get; } = new List<string>();
 
         public Dialogs(DialogResult answer = DialogResult.OK)
         {
@@ -97,6 +100,7 @@ namespace zalvador.Tests
                             continue;
                         }
                         Messages.Add(form.Message);
+                        Buttons.Add(string.Join("|", form.Button1Text, form.Button2Text, form.Button3Text));
                     }
                     form.BeginInvoke(new Action(() => form.DialogResult = answer));
                 }
@@ -104,6 +108,56 @@ namespace zalvador.Tests
         }
 
         public void Dispose() => _timer.Dispose();
+    }
+
+    /// <summary>
+    /// The main window run as Program.Main runs it: on a thread of its own with its message loop.
+    /// </summary>
+    internal sealed class MainWindow : IDisposable
+    {
+        private readonly System.Threading.Thread _thread;
+        public MainForm Form { get; private set; }
+
+        public MainWindow()
+        {
+            var shown = new TaskCompletionSource<bool>();
+            _thread = new System.Threading.Thread(() =>
+            {
+                Form = new MainForm();
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new FormContext(Form));
+                Form.Shown += (s, e) => shown.SetResult(true);
+                Application.Run(Form);
+            });
+            _thread.SetApartmentState(System.Threading.ApartmentState.STA);
+            _thread.Start();
+            Assert.True(shown.Task.Wait(30000));
+            // MainForm_Load goes on until the update timer starts
+            var timer = (System.Windows.Forms.Timer)typeof(MainForm).GetField("tmrUpdateCheck", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            for (int i = 0; i < 300 && !Invoke(f => timer.Enabled); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+        }
+
+        public T Invoke<T>(Func<MainForm, T> action) => (T)Form.Invoke(action, Form);
+
+        /// <summary>
+        /// Resumes the form's awaits on its thread. Mono's WinForms context posts to a control of
+        /// the thread that first used it, which in the test host runs no message loop.
+        /// </summary>
+        private sealed class FormContext : System.Threading.SynchronizationContext
+        {
+            private readonly Control _form;
+            public FormContext(Control form) => _form = form;
+            public override void Post(System.Threading.SendOrPostCallback d, object state) => _form.BeginInvoke(d, state);
+            public override void Send(System.Threading.SendOrPostCallback d, object state) => _form.Invoke(d, state);
+        }
+
+        public void Dispose()
+        {
+            Form.BeginInvoke(new Action(Form.Close));
+            _thread.Join();
+        }
     }
 }
 

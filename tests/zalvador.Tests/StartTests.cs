@@ -1,4 +1,9 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Xunit;
 using zalvador.UiModel;
 using zalvador.Util;
@@ -23,6 +28,49 @@ namespace zalvador.Tests
             await model.StartAsync();
             Assert.Equal("ログイン", model.LoginToolStripMenuItemText);
             Assert.False(model.AccntToolStripMenuItemVisible);
+        }
+
+        [Fact]
+        public async Task MainWindow_ReopensAtTheSizeAndPlaceItWasClosedAt()
+        {
+            await Stand.LoadWithCurrentLauncherAsync();
+            var place = new Point(37, 41);
+            Size size;
+            try
+            {
+                using (var window = new MainWindow())
+                {
+                    size = window.Invoke(f => f.Size + new Size(13, 17));
+                    window.Invoke(f => f.Bounds = new Rectangle(place, size));
+                }
+                using (var window = new MainWindow())
+                {
+                    Assert.Equal((size, place), window.Invoke(f => (f.Size, f.Location)));
+                }
+            }
+            finally
+            {
+                Properties.Settings.Default.Reset();
+            }
+        }
+
+        [Fact]
+        public async Task ErrorDialog_WritesTheLogAndOffersToOpenIt()
+        {
+            await Stand.LoadWithCurrentLauncherAsync();
+            var logs = new DirectoryInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs"));
+            if (logs.Exists)
+            {
+                logs.Delete(true);
+            }
+            using (var window = new MainWindow())
+            using (var dialogs = new Dialogs())
+            {
+                var result = window.Invoke(f => m.ErrorDialog(f, new InvalidOperationException("broken"), MessageBoxButtons.OK));
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal(new[] { "|ログを開く|OK" }, dialogs.Buttons);
+            }
+            Assert.Contains("broken", File.ReadAllText(logs.GetFiles().Single().FullName));
         }
 
         [Fact]
