@@ -1,7 +1,8 @@
 #!/usr/bin/env python3
 # Stand-in for the publisher's account/licence web service (the .php form posts of ProtectServer)
-# and its information pages. Mail codes go to the log instead of being mailed; every licence is refused.
-import argparse, json, os, random, signal, sys, threading
+# and its information pages. Mail codes go to the log instead of being mailed; every licence and DLC key is
+# refused, so an account owns only the DLC that its record in the accounts file lists.
+import argparse, json, os, random, re, signal, sys, threading
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qs, urlparse
 
@@ -15,6 +16,9 @@ BAD_CODE = '5 認証コードが正しくありません。'
 NO_PRODUCT = '4 製品が見つかりません。'
 CODE_SENT = '0 認証コードを送信しました。メールをご確認ください。'
 REFUSED = '3 ライセンスキーが無効です。'
+BAD_MAIL = '8 メールアドレスが正しくありません。'
+NO_PASSWORD = '10 パスワードが入力されていません。'
+MAIL = re.compile(r'[^@\s]+@[^@\s]+\.[^@\s]+')
 
 args = products = log = None
 accounts, codes, lock = {}, {}, threading.Lock()
@@ -53,6 +57,11 @@ def handle(php, f):
         return REFUSED
     if php == 'dlc_registration':
         return '-3'
+    if php in ('confirmation_mail', 'password_reset_mail') and not MAIL.fullmatch(mail):
+        return BAD_MAIL
+    if php in ('account_registration', 'password_change', 'password_reset') and \
+            not f.get('input_password' if php == 'account_registration' else 'input_new_password'):
+        return NO_PASSWORD
     if php == 'confirmation_mail':
         return REGISTERED if acc else send_code(mail)
     if php == 'account_registration':
@@ -65,16 +74,24 @@ def handle(php, f):
         del codes[mail]
         save()
         return '0 アカウントを登録しました。'
-    if php == 'free_product_account':
-        write_log('FREEPRODUCT %s %s' % (mail, pid))
-        return '0 登録しました。'
-    if php in ('product_free', 'dlc_info', 'dlc_purchase_url', 'product_url', 'questionnaire_url'):
+    if php in ('free_product_account', 'dlc_info') and acc is None:
+        return NO_ACCOUNT
+    if php in ('product_free', 'free_product_account', 'dlc_info', 'dlc_purchase_url', 'product_url', 'questionnaire_url'):
         if prod is None:
             return NO_PRODUCT
         if php == 'product_free':
             return '0 無料製品です。' if prod.get('free') else '1 有料製品です。'
+        if php == 'free_product_account':
+            if not prod.get('free'):
+                return '1 有料製品です。'
+            if pid not in acc.setdefault('products', []):
+                acc['products'].append(pid)
+                save()
+            write_log('FREEPRODUCT %s %s' % (mail, pid))
+            return '0 登録しました。'
         if php == 'dlc_info':
-            return ('0 ' + ','.join(n + ',' + s for n, s in prod.get('dlc', []))).rstrip()
+            owned = acc.get('dlc', [])
+            return ('0 ' + ','.join(n + ',' + ('購入済み' if n in owned else '未購入') for n in prod.get('dlc', []))).rstrip()
         url = prod.get(php)
         return '0 ' + url.replace('{port}', str(args.port)) if url else '7 ページが見つかりません。'
     if php not in ('login', 'account_info_get', 'account_update', 'password_change', 'password_reset_mail', 'password_reset'):

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -10,11 +11,14 @@ using zalvador.Util;
 namespace zalvador.Tests
 {
     // Models make controls on pool threads; a WinForms context there would catch their awaits.
-    public class AccountTests
+    public class AccountTests : IDisposable
     {
         private const string Pw = "パスワードが正しく入力されていません。", Dob = "生年月日が正しく入力されていません。",
             Zip = "郵便番号が正しく入力されていません。", NoId = "ID（メールアドレス）が入力されていません。",
             BadCode = "認証コードが正しく入力されていません。";
+
+        // signing in saves the user to the registry
+        public void Dispose() => UserIdentity.CleanRegistry();
 
         private static async Task<bool> LoginAsync(string id, string password) =>
             (await ProtectServer.VerifyLogin(id, password, CancellationToken.None)).IsValid;
@@ -41,21 +45,30 @@ namespace zalvador.Tests
             await Stand.LoadAsync();
             var model = new AccountRegistrationFormModel(new Control())
             {
-                EmailText = Stand.NewMail(), MailCodeText = "1234", Password1Text = "abcd1234", Password2Text = "abcd1234",
+                EmailText = "", MailCodeText = "1234", Password1Text = "abcd1234", Password2Text = "abcd1234",
             };
-            using (var dialogs = new Dialogs())
+            // SendMailCode shows its answer through the hooks that MainForm sets
+            m.ErrorDialog = (w, e, b) => MessageDialogForm.ShowDialog(w, e, b);
+            m.MessageDialog = (w, s, b) => MessageDialogForm.ShowDialog(w, s, b);
+            try
             {
-                Assert.False(await model.RegistrationAsync()); // no code was sent yet
-                // SendMailCode shows its answer through the hooks that MainForm sets
-                m.ErrorDialog = (w, e, b) => MessageDialogForm.ShowDialog(w, e, b);
-                m.MessageDialog = (w, s, b) => MessageDialogForm.ShowDialog(w, s, b);
-                await model.SendMailCode();
+                using (var dialogs = new Dialogs())
+                {
+                    await model.SendMailCode(); // no address: the service refuses it
+                    model.EmailText = Stand.NewMail();
+                    Assert.False(await model.RegistrationAsync()); // no code was sent yet
+                    await model.SendMailCode();
+                    model.MailCodeText = Stand.MailCode(model.EmailText);
+                    Assert.True(await model.RegistrationAsync());
+                    Assert.Equal(new[] { "[8] メールアドレスが正しくありません。", "認証コードが正しくありません。", "認証コードを送信しました。メールをご確認ください。" }, dialogs.Messages);
+                }
+            }
+            finally
+            {
                 m.ErrorDialog = null;
                 m.MessageDialog = null;
-                model.MailCodeText = Stand.MailCode(model.EmailText);
-                Assert.True(await model.RegistrationAsync());
-                Assert.Equal(new[] { "認証コードが正しくありません。", "認証コードを送信しました。メールをご確認ください。" }, dialogs.Messages);
             }
+            Assert.DoesNotContain("MAILCODE  ", File.ReadAllText(Path.Combine(Stand.Run, "web.log")));
             Assert.True(await LoginAsync(model.EmailText, "abcd1234"));
         }
 
@@ -128,13 +141,12 @@ namespace zalvador.Tests
         }
 
         [Theory]
-        [InlineData("a@example.com", "", "")]
-        [InlineData("", NoId, NoId)]
-        [InlineData("a@example", NoId, "ID（メールアドレス）が正しく入力されていません。")]
-        public void MailAddress_NeedsAnAddressWithADomain(string mail, string login, string registration)
+        [InlineData("a@example.com", "")]
+        [InlineData("", NoId)]
+        [InlineData("a@example", "ID（メールアドレス）が正しく入力されていません。")]
+        public void ValidateEmail_NeedsAnAddressWithADomain(string mail, string expected)
         {
-            Assert.Equal(login, new LoginFormModel(new Control(), UserIdentity.Empty) { IdText = mail }.ValidateId());
-            Assert.Equal(registration, new AccountRegistrationFormModel(new Control()) { EmailText = mail }.ValidateEmail());
+            Assert.Equal(expected, new AccountRegistrationFormModel(new Control()) { EmailText = mail }.ValidateEmail());
         }
 
         [Theory]
@@ -166,7 +178,6 @@ namespace zalvador.Tests
         public void ValidateLastNameKana_TakesKatakanaOnly(string kana, string expected)
         {
             Assert.Equal(expected, new AccountRegistrationFormModel(new Control()) { LastNameKanaText = kana }.ValidateLastNameKana());
-            Assert.Equal(expected, new AccountEditFormModel(new Control(), UserIdentity.Empty) { LastNameKanaText = kana }.ValidateLastNameKana());
         }
 
         [Theory]

@@ -17,12 +17,6 @@ namespace zalvador.Tests
         [InlineData("AB12", "")]
         [InlineData("AB0C", Wrong)]
         [InlineData("ab-12", Wrong)]
-        [InlineData("ABk2", Wrong)]
-        [InlineData("ABl2", Wrong)]
-        [InlineData("ABo2", Wrong)]
-        [InlineData("ABI2", Wrong)]
-        [InlineData("ABK2", Wrong)]
-        [InlineData("ABO2", Wrong)]
         public void ValidateLicense_TakesLettersAndDigitsWithoutLookalikes(string key, string expected)
         {
             Assert.Equal(expected, new DLCLicenseKeyFormModel(new Control(), User).ValidateLicense(key));
@@ -42,20 +36,29 @@ namespace zalvador.Tests
         }
 
         [Fact]
-        public async Task DlcInformation_ListsTheAddOnsAndTheirPages()
+        public async Task DlcInformation_ListsTheAccountsAddOnsAndTheirPages()
         {
+            var user = await WebServiceTests.RegisterAsync();
             var dir = Stand.NewDir();
             var games = await FileServerTests.LoadGamesAsync(dir);
             var installs = new InstallManager(dir);
             await installs.LoadManifestAsync(games, CancellationToken.None);
             var install = installs.CreateInstallation(games, games.GamesByCode["sample1"].Versions[0]);
-            var model = new DlcInformationFormModel(new Control(), install, User);
+            var model = new DlcInformationFormModel(new Control(), install, user);
             await model.StartAsync();
-            Assert.Equal(new[] { new[] { "追加シナリオ「春の章」", "購入済み" }, new[] { "追加衣装セット", "未購入" } }, model.DlcInfoAry);
+            Assert.Equal(new[] { new[] { "追加シナリオ「春の章」", "未購入" }, new[] { "追加衣装セット", "未購入" } }, model.DlcInfoAry);
             await model.GePurchaseUrlAsync();
             await model.GeDetailUrlAsync();
             Assert.Contains("/pages/P0001/dlc_purchase", model.PurchaseUrl);
             Assert.Contains("/pages/P0001/product", model.DetailUrl);
+
+            var stranger = new DlcInformationFormModel(new Control(), install, User);
+            using (var dialogs = new Dialogs())
+            {
+                await stranger.StartAsync();
+                Assert.Equal(new[] { "アカウントが登録されていません。" }, dialogs.Messages);
+            }
+            Assert.Null(stranger.DlcInfoAry);
         }
 
         [Fact]

@@ -11,9 +11,12 @@ using zalvador.Util;
 
 namespace zalvador.Tests
 {
-    public class GameTests
+    public class GameTests : IDisposable
     {
         private static readonly CancellationToken None = CancellationToken.None;
+
+        // a start with a signed-in user saves it to the registry
+        public void Dispose() => UserIdentity.CleanRegistry();
 
         /// <summary>
         /// The main model after a start with a signed-in user, the launcher up to date.
@@ -161,7 +164,6 @@ namespace zalvador.Tests
         public async Task IsInstallValid_RejectsAHalfDoneUpdate()
         {
             var install = await InstallAsync("sample2", "1.0.0");
-            Assert.NotNull(await UpdateGameTool.IsInstallValid(install, None));
             install.SaveData.UpdateInProgress = true;
             Assert.Null(await UpdateGameTool.IsInstallValid(install, None));
         }

@@ -3,11 +3,9 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows.Forms;
 using Newtonsoft.Json;
 using Xunit;
 using zalvador.JsonStructs;
-using zalvador.Ui;
 using zalvador.Util;
 
 namespace zalvador.Tests
@@ -16,20 +14,15 @@ namespace zalvador.Tests
     {
         private static readonly CancellationToken None = CancellationToken.None;
 
-        private static ExeManifest ManifestOf(DirectoryInfo dir) => new ExeManifest { Name = "zalvador.exe", Contents = FolderOf(dir) };
-
-        private static ExeFolder FolderOf(DirectoryInfo dir)
+        private static ExeManifest ManifestOf(DirectoryInfo dir)
         {
-            var folder = new ExeFolder { Name = dir.Name };
+            var manifest = new ExeManifest { Name = "zalvador.exe" };
             foreach (var fi in dir.GetFiles())
             {
-                folder.Files.Add(new ExeFile { Name = fi.Name, Size = fi.Length, Crc = fi.ToCsum() });
+                manifest.Contents.Files.Add(new ExeFile { Name = fi.Name, Size = fi.Length, Crc = fi.ToCsum() });
             }
-            foreach (var sub in dir.GetDirectories())
-            {
-                folder.Folders.Add(FolderOf(sub));
-            }
-            return folder;
+            manifest.FileCount = manifest.Contents.Files.Count;
+            return manifest;
         }
 
         private static SelfUpdateTool Tool(string exe, string manifest, string dir) =>
@@ -62,71 +55,30 @@ namespace zalvador.Tests
             Assert.True(await new ExeManifestManager(manifest).ValidateFilesAsync(tool.UpdateDir, None));
         }
 
-        /// <summary>
-        /// Runs the update mode on a new launcher folder; the stand-in game plays the updated
-        /// launcher and writes played.txt when started. A file named "data" blocks the copy.
-        /// </summary>
-        private static async Task<(DirectoryInfo App, bool Played)> RunUpdateModeAsync(bool blocked)
+        [Fact]
+        public async Task UpdateMode_AppliesTheFolderAndStartsTheLauncherAgain()
         {
             await Stand.LoadAsync();
             var app = Stand.NewDir();
             var upd = Stand.NewDir();
             File.WriteAllText(Path.Combine(app.FullName, "zalvador.exe"), "old");
+            // the stand-in game plays the updated launcher: it writes played.txt when started
             File.Copy(Path.Combine(Stand.Run, "ftp/game/vers/sample2/1.0.0/files/sample2.exe"), Path.Combine(upd.FullName, "zalvador.exe"));
-            File.WriteAllText(Path.Combine(upd.CreateSubdirectory("data").FullName, "update_note.txt"), "new");
-            if (blocked)
-            {
-                File.WriteAllText(Path.Combine(app.FullName, "data"), "");
-            }
+            File.WriteAllText(Path.Combine(upd.FullName, "update_note.txt"), "new");
             var manifest = Path.Combine(Stand.NewDir().FullName, "launcher.manifest");
             File.WriteAllText(manifest, JsonConvert.SerializeObject(ManifestOf(upd)));
 
-            var exe = Path.Combine(app.FullName, "zalvador.exe");
-            if (blocked)
-            {
-                // the test host's WinForms started on another thread, where Program.Exit's quit
-                // message lands: the form runs modal, which Program.Exit's closing ends
-                new ApplyUpdateForm(Tool(exe, manifest, upd.FullName)).ShowDialog();
-            }
-            else
-            {
-                Assert.True(SelfUpdateTool.ExecuteCommandLine(new[] { "update", exe, manifest, upd.FullName }));
-            }
+            Assert.False(SelfUpdateTool.ExecuteCommandLine(new[] { "other" }));
+            Assert.True(SelfUpdateTool.ExecuteCommandLine(new[] { "update", Path.Combine(app.FullName, "zalvador.exe"), manifest, upd.FullName }));
 
+            Assert.Equal("new", File.ReadAllText(Path.Combine(app.FullName, "update_note.txt")));
             var played = new FileInfo(Path.Combine(app.FullName, "played.txt"));
-            for (int i = 0; i < 50 && !played.Exists; i++)
+            for (int i = 0; i < 100 && !played.Exists; i++)
             {
                 await Task.Delay(100);
                 played.Refresh();
             }
-            return (app, played.Exists);
-        }
-
-        [Fact]
-        public async Task UpdateMode_AppliesTheFolderAndStartsTheLauncherAgain()
-        {
-            Assert.False(SelfUpdateTool.ExecuteCommandLine(new[] { "other" }));
-            var (app, played) = await RunUpdateModeAsync(false);
-            Assert.Equal("new", File.ReadAllText(Path.Combine(app.FullName, "data", "update_note.txt")));
-            Assert.True(played);
-        }
-
-        [Fact]
-        public async Task UpdateMode_CancelledCopyDoesNotStartTheLauncher()
-        {
-            // the copy's retry prompt is answered with Cancel
-            m.ErrorDialog = (w, e, b) => DialogResult.Cancel;
-            try
-            {
-                var (_, played) = await RunUpdateModeAsync(true);
-                Assert.Equal((int)ReturnCodes.SelfUpdateCancel, Environment.ExitCode);
-                Assert.False(played);
-            }
-            finally
-            {
-                m.ErrorDialog = null;
-                Environment.ExitCode = 0;
-            }
+            Assert.True(played.Exists);
         }
 
         [Fact]

@@ -10,8 +10,10 @@ using zalvador.Util;
 
 namespace zalvador.Tests
 {
-    public class StartTests
+    public class StartTests : IDisposable
     {
+        public void Dispose() => UserIdentity.CleanRegistry();
+
         [Fact]
         public async Task StartAsync_SetsTitleAndMenusFromTheRegistryUser()
         {

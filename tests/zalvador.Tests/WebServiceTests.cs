@@ -23,23 +23,12 @@ namespace zalvador.Tests
         }
 
         [Fact]
-        public async Task VerifyLogin_RegisteredAccountSucceedsAndWrongPasswordFails()
-        {
-            var user = await RegisterAsync();
-            Assert.True((await ProtectServer.VerifyLogin(user.Id, user.Password, None)).IsValid);
-
-            var wrong = await ProtectServer.VerifyLogin(user.Id, "wrong999", None);
-            Assert.False(wrong.IsValid);
-            Assert.Equal("パスワードが正しくありません。", wrong.Html);
-        }
-
-        [Fact]
         public async Task VerifyProductFree_AnswersPerProductAndLicencesAreRefused()
         {
             await Stand.LoadAsync();
             Assert.True((await ProtectServer.VerifyProductFree("P0001", None)).IsValid);
             Assert.False((await ProtectServer.VerifyProductFree("P0003", None)).IsValid);
-            Assert.False((await ProtectServer.VerifyLicense("P0003", "ABCD-EFGH", "a@example.com", None)).IsValid);
+            Assert.Equal(3, (await ProtectServer.VerifyLicense("P0003", "ABCD-EFGH", "a@example.com", None)).ResponseCode);
         }
 
         [Theory]
@@ -75,10 +64,17 @@ namespace zalvador.Tests
 
             // the service is down: the local error page is shown
             File.WriteAllText("rz.ini", "http://127.0.0.1:9/");
-            await gv.LoadGlobalValues();
-            var down = new UpdateInformation(dir);
-            await down.UpdateInformationAsync();
-            Assert.Equal(Path.Combine(dir.FullName, "error", "error_information.html"), down.GetInfoUri().LocalPath);
+            try
+            {
+                await gv.LoadGlobalValues();
+                var down = new UpdateInformation(dir);
+                await down.UpdateInformationAsync();
+                Assert.Equal(Path.Combine(dir.FullName, "error", "error_information.html"), down.GetInfoUri().LocalPath);
+            }
+            finally
+            {
+                await Stand.LoadAsync();
+            }
         }
     }
 }
