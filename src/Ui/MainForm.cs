@@ -38,6 +38,11 @@ namespace zalvador.Ui {
                 _model.Items.CollectionChanged += ItemsOnCollectionChanged;
                 // The model is disposed when the window closes.
                 Closed += OnClosed;
+                // Closing stores the size and place; Mono's Application.Exit raises Closing, not Closed.
+                FormClosing += (s, a) => {
+                    (Properties.Settings.Default.F1Size, Properties.Settings.Default.F1Location, Properties.Settings.Default.F1State) = zalvador.Util.m.GetSizePosition(this);
+                    Properties.Settings.Default.Save();
+                };
                 pnlGame.MouseWheel += pnlGame_MouseWheel;
 
                 // The log is written before the dialog so that logFilePath already names this
@@ -329,8 +334,6 @@ namespace zalvador.Ui {
         }
 
         void OnClosed(object sender, EventArgs e) {
-            (Properties.Settings.Default.F1Size, Properties.Settings.Default.F1Location, Properties.Settings.Default.F1State) = zalvador.Util.m.GetSizePosition(this);
-            Properties.Settings.Default.Save();
             _model?.Dispose();
         }
 
