@@ -133,10 +133,7 @@ namespace zalvador.Tests
             Assert.True(shown.Task.Wait(30000));
             // MainForm_Load goes on until the update timer starts
             var timer = (System.Windows.Forms.Timer)typeof(MainForm).GetField("tmrUpdateCheck", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
-            for (int i = 0; i < 300 && !Invoke(f => timer.Enabled); i++)
-            {
-                System.Threading.Thread.Sleep(100);
-            }
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => Invoke(f => timer.Enabled), 30000));
         }
 
         public T Invoke<T>(Func<MainForm, T> action) => (T)Form.Invoke(action, Form);
@@ -157,6 +154,10 @@ namespace zalvador.Tests
         {
             Form.BeginInvoke(new Action(Form.Close));
             _thread.Join();
+            // the hooks that MainForm_Load set
+            m.ErrorDialog = null;
+            m.ErrorMessage = null;
+            m.MessageDialog = null;
         }
     }
 }

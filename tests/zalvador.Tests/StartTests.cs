@@ -45,6 +45,8 @@ namespace zalvador.Tests
                     size = window.Invoke(f => f.Size + new Size(13, 17));
                     window.Invoke(f => f.Bounds = new Rectangle(place, size));
                 }
+                // a new start reads the settings from the file
+                Properties.Settings.Default.Reload();
                 using (var window = new MainWindow())
                 {
                     Assert.Equal((size, place), window.Invoke(f => (f.Size, f.Location)));
