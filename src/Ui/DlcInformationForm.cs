@@ -26,7 +26,7 @@ namespace zalvador.Ui
             btnDetail.Click += btnDetail_Click;
 
             await _model.StartAsync();
-            // The model fills the list without a change notice, so it is read once here.
+            // The list is complete once StartAsync has returned, so it is read once here.
             foreach (var dlc in _model.DlcInfoAry ?? new string[0][])
             {
                 lvDlc.Items.Add(new ListViewItem(dlc));

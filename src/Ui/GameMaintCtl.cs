@@ -109,8 +109,10 @@ namespace zalvador.Ui
 
         private DialogResult OnLicense(Installation install, ActivationForm.Function function)
         {
-            var afrm = new ActivationForm(_model.Main.User, install, function);
-            return afrm.ShowDialog(this);
+            using (var afrm = new ActivationForm(_model.Main.User, install, function))
+            {
+                return afrm.ShowDialog(this);
+            }
         }
 
         private async System.Threading.Tasks.Task<DialogResult> OnUpgrade(UpgradeArgs e)
@@ -122,19 +124,22 @@ namespace zalvador.Ui
                     $"ゲームのアップデートが可能です。\n新しいバージョン（{e.UpgradeToVersion?.ToOfficialVersion()}）に更新しますか？" : e.DisplayMessage;
             if (e.ShowConfirmation)
             {
-                var mdform = new MessageDialogForm();
-                mdform.Message = um;
-                // Without AllowCancel the dialog offers only No and Yes.
-                if (e.AllowCancel)
+                DialogResult ret;
+                using (var mdform = new MessageDialogForm())
                 {
-                    mdform.Button1Text = "閉じる";
-                    mdform.Button1Result = DialogResult.Cancel;
+                    mdform.Message = um;
+                    // Without AllowCancel the dialog offers only No and Yes.
+                    if (e.AllowCancel)
+                    {
+                        mdform.Button1Text = "閉じる";
+                        mdform.Button1Result = DialogResult.Cancel;
+                    }
+                    mdform.Button2Text = "いいえ";
+                    mdform.Button2Result = DialogResult.No;
+                    mdform.Button3Text = "はい";
+                    mdform.Button3Result = DialogResult.Yes;
+                    ret = mdform.ShowDialog(this);
                 }
-                mdform.Button2Text = "いいえ";
-                mdform.Button2Result = DialogResult.No;
-                mdform.Button3Text = "はい";
-                mdform.Button3Result = DialogResult.Yes;
-                var ret = mdform.ShowDialog(this);
                 // Any answer other than Yes, including No, Cancel or closing the dialog, is stored
                 // in e.Result and returned without running the update.
                 if (ret != DialogResult.Yes)
@@ -147,9 +152,11 @@ namespace zalvador.Ui
             _model.IsFileWatchEnabled = false;
             try
             {
-                var ufrm = new UpdateGameForm(e.Install, e.UpgradeToVersion, e.ProcessMessage);
-                var result = ufrm.ShowDialog(this);
-                return e.Result = result;
+                using (var ufrm = new UpdateGameForm(e.Install, e.UpgradeToVersion, e.ProcessMessage))
+                {
+                    var result = ufrm.ShowDialog(this);
+                    return e.Result = result;
+                }
             }
             finally
             {
@@ -161,13 +168,15 @@ namespace zalvador.Ui
         {
             try
             {
-                var lo = new LoginForm(_model.Main.User);
-                // Only an OK result updates the user; any other result, or an exception shown in
-                // the error dialog, reports Cancel.
-                if (lo.ShowDialog(this) == DialogResult.OK)
+                using (var lo = new LoginForm(_model.Main.User))
                 {
-                    _model.Main.UpdateUser(lo.User);
-                    return DialogResult.OK;
+                    // Only an OK result updates the user; any other result, or an exception shown
+                    // in the error dialog, reports Cancel.
+                    if (lo.ShowDialog(this) == DialogResult.OK)
+                    {
+                        _model.Main.UpdateUser(lo.User);
+                        return DialogResult.OK;
+                    }
                 }
             }
             catch (Exception ex)
@@ -267,8 +276,10 @@ namespace zalvador.Ui
         {
             try
             {
-                var dif = new DlcInformationForm(_model.Install, _model.Main.User);
-                dif.ShowDialog(this);
+                using (var dif = new DlcInformationForm(_model.Install, _model.Main.User))
+                {
+                    dif.ShowDialog(this);
+                }
             }
             catch (Exception ex)
             {

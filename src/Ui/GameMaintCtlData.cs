@@ -10,9 +10,9 @@ namespace zalvador.Ui
 {
     /// <summary>
     /// View data for one installation's maintenance panel. Title and IsBusy raise PropertyChanged
-    /// only when the new value differs from the stored one.
+    /// only when the new value differs from the stored one. Dispose stops its file watchers.
     /// </summary>
-    public class GameMaintCtlData : INotifyPropertyChanged
+    public class GameMaintCtlData : INotifyPropertyChanged, System.IDisposable
     {
         private GameManager _mgr = null;
         private Installation _install;
@@ -81,6 +81,12 @@ namespace zalvador.Ui
 
         public void Uninstall()
         {
+        }
+
+        public void Dispose()
+        {
+            this._logFileWatcher?.Dispose();
+            this._exeFileWatcher?.Dispose();
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -69,8 +69,8 @@ namespace zalvador.Ui {
                 };
 
                 // Unlike ErrorDialog, this writes no log. It opens whichever file
-                // WriteErrorLogToFile last stored, and the callers in this form write their log
-                // only after this dialog returns.
+                // WriteErrorLogToFile last stored, so the callers in this form write their log
+                // before they show this dialog.
                 zalvador.Util.m.ErrorMessage = (window, message, buttons) => {
                     DialogResult result = MessageDialogForm.ShowDialog(window, message, buttons, nameof(MainForm_Load), _model.Title, true);
                     DialogResult IgnoreOrCancel = DialogResult.Cancel;
@@ -155,8 +155,8 @@ namespace zalvador.Ui {
                 } catch (Exception ex) {
                     string userMessage = "エラーが発生しました。\r\nSSBコネクトを再起動してください。\r\n\r\n" +
                     "問題が解決しない場合は、\r\nエラーログをサポートへ送付してください。";
-                    zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                     WriteErrorLogToFile(ex);
+                    zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                     Program.Exit(Program.MakeErrCode(ReturnCodes.Exception, ex.Message));
                     return;
                 }
@@ -178,26 +178,26 @@ namespace zalvador.Ui {
             } catch (System.Net.Http.HttpRequestException ex) {
                 string userMessage = "サーバーとの通信に失敗しました。\r\n" +
                             "ネットワーク接続を確認するか、しばらく時間をおいてから再度お試しください。";
-                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 WriteErrorLogToFile(ex);
+                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 Program.Exit(Program.MakeErrCode(ReturnCodes.Exception, ex.Message));
             } catch (System.Net.Sockets.SocketException ex) {
                 string userMessage = "サーバーとの通信に失敗しました。\r\n" +
                             "ネットワーク接続を確認するか、しばらく時間をおいてから再度お試しください。";
-                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 WriteErrorLogToFile(ex);
+                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 Program.Exit(Program.MakeErrCode(ReturnCodes.Exception, ex.Message));
             } catch (TimeoutException ex) { 
                 string userMessage = "サーバーとの通信に失敗しました。\r\n" +
                             "ネットワーク接続を確認するか、しばらく時間をおいてから再度お試しください。";
-                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 WriteErrorLogToFile(ex);
+                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 Program.Exit(Program.MakeErrCode(ReturnCodes.Exception, ex.Message));
             } catch (Exception ex) {
                 string userMessage = "エラーが発生しました。\r\nSSBコネクトを再起動してください。\r\n\r\n" +
                     "問題が解決しない場合は、\r\nエラーログをサポートへ送付してください。";
-                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 WriteErrorLogToFile(ex);
+                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 Program.Exit(Program.MakeErrCode(ReturnCodes.Exception, ex.Message));
             }
         }
@@ -290,20 +290,18 @@ namespace zalvador.Ui {
                     pnlGame.Controls.Add(ctl);
                 }
             } else if (e.Action == NotifyCollectionChangedAction.Remove) {
+                // Removed by reference: after SortItems the panel order differs from the item
+                // order, so OldStartingIndex may name another control.
                 foreach (GameMaintCtl ctl in e.OldItems) {
-                    // Each RemoveAt shifts the next old item down into OldStartingIndex, so the
-                    // same index is removed once per old item; for example, two items removed at
-                    // index 3 both leave from index 3.
-                    pnlGame.Controls.RemoveAt(e.OldStartingIndex);
+                    pnlGame.Controls.Remove(ctl);
                 }
             } else if (e.Action == NotifyCollectionChangedAction.Replace) {
-                foreach (GameMaintCtl ctl in e.OldItems) {
-                    pnlGame.Controls.RemoveAt(e.OldStartingIndex);
-                }
-                for(int i=e.NewItems.Count-1; i>=0; --i) {
-                    foreach (GameMaintCtl ctl in e.NewItems) {
-                        pnlGame.Controls.Add(ctl);
-                    }
+                // Each new control takes the panel position of the control it replaces.
+                for(int i=0; i<e.OldItems.Count; ++i) {
+                    int index = pnlGame.Controls.GetChildIndex((GameMaintCtl)e.OldItems[i]);
+                    pnlGame.Controls.Remove((GameMaintCtl)e.OldItems[i]);
+                    pnlGame.Controls.Add((GameMaintCtl)e.NewItems[i]);
+                    pnlGame.Controls.SetChildIndex((GameMaintCtl)e.NewItems[i], index);
                 }
             }
 
@@ -329,8 +327,9 @@ namespace zalvador.Ui {
         }
 
         async System.Threading.Tasks.Task ModelOnSelfUpdate(zalvador.Util.UpdateTool tool, System.Threading.CancellationToken ct) {
-            SelfUpdateNoticeForm form = new SelfUpdateNoticeForm(tool);
-            form.ShowDialog(this);
+            using (SelfUpdateNoticeForm form = new SelfUpdateNoticeForm(tool)) {
+                form.ShowDialog(this);
+            }
         }
 
         void OnClosed(object sender, EventArgs e) {
@@ -390,31 +389,33 @@ namespace zalvador.Ui {
 
         async void AccntInfoToolStripMenuItem_Click(object sender, EventArgs e) {
             try {
-                AccountEditForm form = new AccountEditForm(_model.User);
-                if (form.ShowDialog(this) == System.Windows.Forms.DialogResult.OK) {
-                    await CheckForUpdates();
+                using (AccountEditForm form = new AccountEditForm(_model.User)) {
+                    if (form.ShowDialog(this) == System.Windows.Forms.DialogResult.OK) {
+                        await CheckForUpdates();
+                    }
                 }
             } catch (Exception ex) {
                 string userMessage = "エラーが発生しました。\r\nSSBコネクトを再起動してください。\r\n\r\n" +
                     "問題が解決しない場合は、\r\nエラーログをサポートへ送付してください。";
-                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 WriteErrorLogToFile(ex);
+                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 return;
             }
         }
 
         async void ChangePasswordToolStripMenuItem_Click(object sender, EventArgs e) {
             try {
-                ChangePasswordForm form = new ChangePasswordForm(_model.User);
-                if (form.ShowDialog(this) == System.Windows.Forms.DialogResult.OK) {
-                    // After a successful change, the update check runs again.
-                    await CheckForUpdates();
+                using (ChangePasswordForm form = new ChangePasswordForm(_model.User)) {
+                    if (form.ShowDialog(this) == System.Windows.Forms.DialogResult.OK) {
+                        // After a successful change, the update check runs again.
+                        await CheckForUpdates();
+                    }
                 }
             } catch (Exception ex) {
                 string userMessage = "エラーが発生しました。\r\nSSBコネクトを再起動してください。\r\n\r\n" +
                     "問題が解決しない場合は、\r\nエラーログをサポートへ送付してください。";
-                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 WriteErrorLogToFile(ex);
+                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 return;
             }
         }
@@ -429,8 +430,8 @@ namespace zalvador.Ui {
             } catch (Exception ex) {
                 string userMessage = "エラーが発生しました。\r\nSSBコネクトを再起動してください。\r\n\r\n" +
                     "問題が解決しない場合は、\r\nエラーログをサポートへ送付してください。";
-                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 WriteErrorLogToFile(ex);
+                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 return;
             }
         }
@@ -440,17 +441,18 @@ namespace zalvador.Ui {
                 // The login dialog opens only while the user is not valid; otherwise this click
                 // does nothing. The user is replaced only when the dialog returns OK.
                 if (!_model.User.IsValid) {
-                    LoginForm form = new LoginForm(_model.User);
-                    if (form.ShowDialog(this) == System.Windows.Forms.DialogResult.OK) {
-                        _model.UpdateUser(form.User);
-                        await CheckForUpdates();
+                    using (LoginForm form = new LoginForm(_model.User)) {
+                        if (form.ShowDialog(this) == System.Windows.Forms.DialogResult.OK) {
+                            _model.UpdateUser(form.User);
+                            await CheckForUpdates();
+                        }
                     }
                 }
             } catch (Exception ex) {
                 string userMessage = "エラーが発生しました。\r\nSSBコネクトを再起動してください。\r\n\r\n" +
                     "問題が解決しない場合は、\r\nエラーログをサポートへ送付してください。";
-                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 WriteErrorLogToFile(ex);
+                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 return;
             }
         }
@@ -557,8 +559,9 @@ namespace zalvador.Ui {
                 // License keys can be registered only with a valid user; otherwise a prompt to log
                 // in is shown instead.
                 if (_model.User.IsValid) {
-                    DLCLicenseKeyForm form = new DLCLicenseKeyForm(_model.User);
-                    form.ShowDialog(this);
+                    using (DLCLicenseKeyForm form = new DLCLicenseKeyForm(_model.User)) {
+                        form.ShowDialog(this);
+                    }
                 } else {
                     string message = "SSBのユーザアカウントでログインしてください。";
                     zalvador.Util.m.MessageDialog(this, message, System.Windows.Forms.MessageBoxButtons.OK);
@@ -566,8 +569,8 @@ namespace zalvador.Ui {
             } catch (Exception ex) {
                 string userMessage = "エラーが発生しました。\r\nSSBコネクトを再起動してください。\r\n\r\n" +
                     "問題が解決しない場合は、\r\nエラーログをサポートへ送付してください。";
-                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 WriteErrorLogToFile(ex);
+                zalvador.Util.m.ErrorMessage(this, userMessage, System.Windows.Forms.MessageBoxButtons.OK);
                 return;
             }
         }

@@ -139,17 +139,32 @@ namespace zalvador.UiModel
                 return;
             }
             // The reply is flat key,value pairs, so "gender,1,zip_code,1000001" gives gender=1 and
-            // zip_code=1000001. A trailing odd item is ignored, values cannot contain commas, and
-            // a repeated key makes Add throw.
+            // zip_code=1000001. A value runs up to the next expected key, so an address such as
+            // "1-1, 101" keeps its comma, and a key missing from the reply leaves its field empty.
+            string[] keys = { "last_name", "first_name", "last_name_kana", "first_name_kana", "birth", "zip_code", "address", "gender", "mail_magazine" };
             string[] sp = this._userInfo.Split(',');
             var d = new Dictionary<String, String>();
-            for (int i = 0; i + 1 < sp.Length; i += 2)
+            foreach (string k in keys)
             {
-                d.Add(sp[i], sp[i + 1]);
+                d[k] = "";
+            }
+            string key = null;
+            bool first = false;
+            for (int i = 0; i < sp.Length; i++)
+            {
+                if (Array.IndexOf(keys, sp[i]) >= 0)
+                {
+                    key = sp[i];
+                    first = true;
+                }
+                else if (key != null)
+                {
+                    d[key] = first ? sp[i] : d[key] + "," + sp[i];
+                    first = false;
+                }
             }
             
-            // Every key must be present or the indexer throws KeyNotFoundException. gender and
-            // mail_magazine must parse as Int32.
+            // gender and mail_magazine that are not numbers clear their choices.
             LastNameText = d["last_name"];
             FirstNameText = d["first_name"];
             LastNameKanaText = d["last_name_kana"];
@@ -157,8 +172,8 @@ namespace zalvador.UiModel
             DobText = d["birth"];
             PostalCodeText = d["zip_code"];
             AddressText = d["address"];
-            SetGender(Int32.Parse(d["gender"]));
-            SetMailMagazine(Int32.Parse(d["mail_magazine"]));
+            SetGender(Int32.TryParse(d["gender"], out int gender) ? gender : -1);
+            SetMailMagazine(Int32.TryParse(d["mail_magazine"], out int mail) ? mail : -1);
         }
 
         public void SetGender(int gender)

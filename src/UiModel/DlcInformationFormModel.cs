@@ -94,7 +94,7 @@ namespace zalvador.UiModel
                 {
                     list.Add(new[] { sp[i], sp[i + 1]});
                 }
-                this._dlcInfoAry = list.ToArray();
+                DlcInfoAry = list.ToArray();
             }
             else
             {

@@ -391,9 +391,8 @@ namespace zalvador.UiModel
                                 // AllowPlay is set before the game starts, so the loop ends even
                                 // if startGameIfOk is false.
                                 _state = State.AllowPlay;
-                                if(startGameIfOk)
+                                if(startGameIfOk && StartGame())
                                 {//ゲームスタート
-                                    StartGame();
                                     // The play date is saved and the free-product notice sent
                                     // before Program.Exit, because the launcher process terminates
                                     // right after.
@@ -447,9 +446,9 @@ namespace zalvador.UiModel
                 _isUpgradeable = _upgradeVersion != null;
 				IsVersionAvailable = true;
 
-				// The backing field is written directly, so no change event fires here. The UI
-				// only sees the final value set further down or by ValidateLicense.
-				_licenseEnabled = false;
+				// Cleared through the property, so a licence that was enabled before shows as
+				// disabled unless it is set again further down or by ValidateLicense.
+				LicenseEnabled = false;
 
 				_isProductFree = await VerifyProductFree();
 				if(_isProductFree)
@@ -499,6 +498,8 @@ namespace zalvador.UiModel
             base.Dispose();
             _cts?.Dispose();
             _cts = null;
+            _manualFileWatcher?.Dispose();
+            _exeFileWatcher?.Dispose();
         }
 
         private async Task ValidateLicense()
@@ -601,10 +602,16 @@ namespace zalvador.UiModel
 
         /// <summary>
         /// async void event handler. Exceptions are swallowed here so they never reach the watcher
-        /// thread. Overlapping events are dropped while a refresh runs.
+        /// thread. Events are passed on to the panel's thread, which runs them one at a time, so
+        /// overlapping events are dropped while a refresh runs.
         /// </summary>
         private async void FileWatcherOnEvent(object sender, FileSystemEventArgs e)
         {
+            if(_parent.InvokeRequired)
+            {
+                _parent.BeginInvoke(new FileSystemEventHandler(FileWatcherOnEvent), sender, e);
+                return;
+            }
             if(!IsFileWatchEnabled)
             {
                 return;
@@ -647,13 +654,13 @@ namespace zalvador.UiModel
             return dr;
         }
 
-        private void StartGame()
+        private bool StartGame()
         {
             try
             {
                 if(_exeFi == null)
                 {
-                    return;
+                    return false;
                 }
                 string commandPath = _exeFi.FullName;
                 string args = "";
@@ -661,20 +668,20 @@ namespace zalvador.UiModel
                 _install.RefGame.Registry.LauncherExe = null;
                 _install.RefGame.Registry.LicenseIp = null;
                 // The /D argument is the exe's directory with its trailing separator, e.g.
-                // C:\Games\X\game.exe gives "/DC:\Games\X\". Replace removes every occurrence of
-                // the exe name, not only the final one.
-                args = "/D" + commandPath.Replace(_exeFi.Name, "");
+                // C:\Games\X\game.exe gives "/DC:\Games\X\". Only the final exe name is cut off.
+                args = "/D" + commandPath.Substring(0, commandPath.Length - _exeFi.Name.Length);
                 ProcessStartInfo info = new ProcessStartInfo(commandPath, args)
                 {
                     UseShellExecute = false
                 };
                 Process.Start(info);
+                return true;
             }
             catch(Exception e)
             {
                 m.ShowMessageBox(_parent, e, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
-
+            return false;
         }
 
         public async Task UninstallAsync(IWin32Window parent)

@@ -223,8 +223,9 @@ namespace zalvador.UiModel
             }
 
             // Games with no install are offered through their first version (Versions[0]), so
-            // every game must have at least one version.
-            if (installMgr.Installs.Count < this._games.Games.Count)
+            // every game must have at least one version. Installs are not counted: one of a game
+            // that left the catalogue must not hide a game that has none.
+            if (this._games.Games.Any(game => !installed_products.Contains(game.Manifest.ProductId)))
             {
                 for (int i = 0; i < this._games.Games.Count; i++)
                 {

@@ -138,6 +138,9 @@ namespace zalvador.Util
                             m.CreateDirectoryTree(updateFi.File.Directory);
                             fi2.File.CopyTo(updateFi.File.FullName, true);
                         }
+                        // The stale checksum no longer describes the update copy, so no patch is
+                        // looked up from it.
+                        updateFi.Crc = fi2.Valid ? fi2.Crc : 0;
                     }
 
                     FileSourceInfo? diffInfo = null;
@@ -275,10 +278,9 @@ namespace zalvador.Util
                         {
                             var to = WithinDirectory(FileCombine(updateDir, f.DownloadPathName), updateDir);
                             m.CreateDirectoryTree(to.Directory);
-                            // GetTempFileName creates the file; it is deleted so that WriteToAsync
-                            // starts from a fresh path.
-                            var patched = new FileInfo(Path.GetTempFileName());
-                            patched.Delete();
+                            // The patched file goes into this update's temp folder, which is
+                            // deleted at the end, so no applied or failed patch leaves it behind.
+                            var patched = FileCombine(tempDownloadDir, Path.GetRandomFileName());
                             // The output buffer is sized to the new file's size, which caps patch
                             // targets at int range. The size filter in PrepareUpdateDir keeps them
                             // well below that.

@@ -49,9 +49,10 @@ namespace zalvador.Util {
                 IsOwned = _processSync.WaitOne(millisecondTimeout);
                 return IsOwned;
             }
-            // Initial count 0 keeps the semaphore taken by this creator until Release.
-            _processSync = new Semaphore(0, 1, _named);
-            return IsOwned = true;
+            // Initial count 0 keeps the semaphore taken by this creator until Release. When
+            // another instance created it first, this one waits for it as above.
+            _processSync = new Semaphore(0, 1, _named, out bool createdNew);
+            return IsOwned = createdNew || _processSync.WaitOne(millisecondTimeout);
         }
 
         public bool IsSingleInstance => IsOwned;

@@ -94,7 +94,7 @@ namespace zalvador.Util {
                 get {
                     // Negative indexes count from the end, -1 being the last char; out-of-range
                     // returns char 0 instead of throwing.
-                    if (index >= Value.Length || -index >= Value.Length)
+                    if (index >= Value.Length || -index > Value.Length)
                         return (char)0;
                     return index < 0 ? Value[Value.Length + index] : Value[index];
                 }

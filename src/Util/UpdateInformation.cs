@@ -97,7 +97,7 @@ namespace zalvador.Util
         {
             int file1;
             int file2;
-            var fs1 = _localFile.OpenRead();
+            using var fs1 = _localFile.OpenRead();
             WebClient wc = new WebClient();
             using (Stream stream = wc.OpenRead(_connFile))
             {

@@ -49,21 +49,21 @@ namespace zalvador.Util
 		public static int ToEpochSeconds(this DateTime dttm)
 		{
 			DateTime zero = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-			TimeSpan time = DateTime.UtcNow - zero;
+			TimeSpan time = dttm.ToUniversalTime() - zero;
 			return (int)time.TotalSeconds;
 		}
 
 		public static long ToEpochMilliseconds(this DateTime dttm)
 		{
 			DateTime zero = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-			TimeSpan time = DateTime.UtcNow - zero;
+			TimeSpan time = dttm.ToUniversalTime() - zero;
 			return (long)time.TotalMilliseconds;
 		}
 
 		public static long ToUniqueId(this DateTime dttm)
 		{
 			DateTime zero = new DateTime(2021, 3, 16, 0, 0, 0, DateTimeKind.Utc);
-			TimeSpan time = DateTime.UtcNow - zero;
+			TimeSpan time = dttm.ToUniversalTime() - zero;
 			return (long)time.TotalMilliseconds;
 		}
 
@@ -415,7 +415,7 @@ namespace zalvador.Util
 					{
 						retry = true;
 					}
-					else if (result == DialogResult.Cancel)
+					else if (result == DialogResult.Cancel || result == DialogResult.Abort)
 					{
 						throw new OperationCanceledException(ex.Message, ex);
 					}
@@ -536,7 +536,7 @@ namespace zalvador.Util
 			}
 			else if (!asLower || str.Length == 0)
 			{
-				return str.GetHashCode();
+				return str.ToString().GetHashCode();
 			}
 			else
 			{

@@ -113,6 +113,7 @@ namespace zalvador.Tests
             Assert.Equal(("山田", "タロウ", "19900101", true, true),
                 (model.LastNameText, model.FirstNameKanaText, model.DobText, model.GenderMaleChecked, model.MailYesChecked));
             model.LastNameText = "佐藤";
+            model.AddressText = "東京都千代田区1-1, 101号";
             model.SetGender(1);
             model.SetMailMagazine(0);
             using (new Dialogs())
@@ -122,7 +123,8 @@ namespace zalvador.Tests
 
             var again = new AccountEditFormModel(new Control(), user);
             await again.StartAsync();
-            Assert.Equal(("佐藤", "タロウ", true, true), (again.LastNameText, again.FirstNameKanaText, again.GenderFemaleChecked, again.MailNoChecked));
+            Assert.Equal(("佐藤", "タロウ", "東京都千代田区1-1, 101号", true, true),
+                (again.LastNameText, again.FirstNameKanaText, again.AddressText, again.GenderFemaleChecked, again.MailNoChecked));
         }
 
         [Fact]

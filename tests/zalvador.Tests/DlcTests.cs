@@ -45,8 +45,11 @@ namespace zalvador.Tests
             await installs.LoadManifestAsync(games, CancellationToken.None);
             var install = installs.CreateInstallation(games, games.GamesByCode["sample1"].Versions[0]);
             var model = new DlcInformationFormModel(new Control(), install, user);
+            var changed = new System.Collections.Generic.List<string>();
+            model.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
             await model.StartAsync();
             Assert.Equal(new[] { new[] { "追加シナリオ「春の章」", "未購入" }, new[] { "追加衣装セット", "未購入" } }, model.DlcInfoAry);
+            Assert.Contains(nameof(model.DlcInfoAry), changed);
             await model.GePurchaseUrlAsync();
             await model.GeDetailUrlAsync();
             Assert.Contains("/pages/P0001/dlc_purchase", model.PurchaseUrl);

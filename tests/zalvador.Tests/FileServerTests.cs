@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 using zalvador.JsonStructs;
+using zalvador.Ui;
 using zalvador.UiModel;
 using zalvador.Util;
 using static zalvador.UiModel.MainFormModel;
@@ -63,6 +64,8 @@ namespace zalvador.Tests
             await loaded.LoadManifestAsync(games, None);
             var only = Assert.Single(loaded.Installs);
             Assert.Equal(("1.0.0", install.SaveData.LocalFolder), (only.SaveData.VersionKey, only.SaveData.LocalFolder));
+            // install ids are the milliseconds of their date
+            Assert.Equal(1500, m.ToEpochMilliseconds(new System.DateTime(1970, 1, 1, 0, 0, 1, 500, System.DateTimeKind.Utc)));
         }
 
         [Fact]
@@ -101,6 +104,24 @@ namespace zalvador.Tests
             Assert.False(await mgr.ValidateFilesAsync(dir, None));
             var updates = await mgr.PrepareUpdateDir(null, null, dir, dir, None);
             Assert.Equal(new[] { "sub/b.txt" }, updates.Files.Select(f => f.DownloadPathName));
+
+            // an update folder apart from the install: its stale copy of a large file is replaced
+            // by the valid install copy, so the server's patch for the stale copy is not queued
+            var update = Stand.NewDir();
+            Directory.CreateDirectory(Path.Combine(update.FullName, "sub"));
+            File.WriteAllText(Path.Combine(update.FullName, "sub", "b.txt"), "stale");
+            var manifest = Manifest(dir, "sub", "b.txt");
+            var large = manifest.Contents.Folders[0].Files[0];
+            large.Size = 2000000;
+            var patches = Directory.CreateDirectory(Path.Combine(Stand.Run, "ftp", "game", "diff", "sub"));
+            File.WriteAllText(Path.Combine(patches.FullName, ExeManifestManager.BuildDiffFileName("b", ".txt", new FileInfo(Path.Combine(update.FullName, "sub", "b.txt")).ToCsum(), large.Crc)), "patch");
+            await Stand.LoadAsync();
+            using (var session = gv.GameFileConn.CreateSession())
+            {
+                session.Open();
+                var queued = await new ExeManifestManager(manifest).PrepareUpdateDir(session, "diff", dir, update, None);
+                Assert.Null(Assert.Single(queued.Files).AltDownloadFile);
+            }
         }
 
         [Fact]
@@ -109,6 +130,57 @@ namespace zalvador.Tests
             var dir = Stand.NewDir();
             var mgr = new ExeManifestManager(Manifest(dir, "..", "outside.txt"));
             await Assert.ThrowsAsync<InvalidDataException>(() => mgr.ValidateFilesAsync(dir, None));
+        }
+
+        [Fact]
+        public async Task Start_ListsAGameWithoutARecordBesideTheRecordOfAGameThatLeftTheCatalogue()
+        {
+            var games = await LoadGamesAsync(Stand.NewDir());
+            Stand.CleanInstalls();
+            try
+            {
+                var installs = new InstallManager(gv.GameInstallationDirectory);
+                await installs.LoadManifestAsync(games, None);
+                installs.CreateInstallation(games, games.GamesByCode["sample1"].Versions[0]);
+                installs.CreateInstallation(games, games.GamesByCode["sample2"].Versions[0]);
+                var gone = installs.CreateInstallation(games, games.GamesByCode["sample1"].Versions[0]).SaveData;
+                gone.GameCode = "gone";
+                gone.GameManifestArchive = gone.GameManifestArchive.Replace("\"sample1\"", "\"gone\"").Replace("P0001", "P0009");
+                await installs.SaveManifestAsync(None);
+
+                await Stand.LoadWithCurrentLauncherAsync();
+                var model = new MainFormModel();
+                model.OnSelfUpdate += (tool, ct) => Task.CompletedTask;
+                await model.StartAsync();
+                await model.SelfUpdateCheck();
+                Assert.Equal(new[] { "gone", "sample1", "sample2", "sample3" }, model.Items.Select(i => i.Model.Install.RefGame.Code).OrderBy(c => c));
+            }
+            finally
+            {
+                Stand.CleanInstalls();
+            }
+        }
+
+        [Fact]
+        public async Task MainWindow_PanelsFollowTheModelAfterASort()
+        {
+            await Stand.LoadAsync();
+            Stand.CleanInstalls();
+            await Stand.LoadWithCurrentLauncherAsync();
+            using (var window = new MainWindow())
+            {
+                var model = window.Field<MainFormModel>("_model");
+                var panels = window.Field<System.Windows.Forms.FlowLayoutPanel>("pnlGame").Controls;
+                GameMaintCtl Game(string code) => model.Items.Single(i => i.Model.Install.RefGame.Code == code);
+                window.Invoke(f => { window.Field<System.Windows.Forms.ToolStripMenuItem>("smiReleaseDateDesc").PerformClick(); return 0; });
+                Assert.Equal(new[] { Game("sample3"), Game("sample1"), Game("sample2") }, window.Invoke(f => panels.Cast<GameMaintCtl>().ToArray()));
+
+                var sample2 = Game("sample2");
+                window.Invoke(f => model.Items.Remove(Game("sample1")));
+                var again = window.Invoke(f => new GameMaintCtl(model, model.Games, sample2.Model.Install, false));
+                window.Invoke(f => model.Items[model.Items.IndexOf(sample2)] = again);
+                Assert.Equal(new[] { Game("sample3"), again }, window.Invoke(f => panels.Cast<GameMaintCtl>().ToArray()));
+            }
         }
 
         [Fact]

@@ -189,6 +189,46 @@ namespace zalvador.Tests
         }
 
         [Fact]
+        public async Task DeletedGameFolder_RefreshesItsPanelOnTheWindowThread()
+        {
+            var install = await InstallAsync("sample2", "1.0.0");
+            await Stand.LoadWithCurrentLauncherAsync();
+            using (var window = new MainWindow())
+            {
+                var panel = window.Field<MainFormModel>("_model").Items.Single(i => i.Model.Install.RefGame.Code == "sample2").Model;
+                // the panel's first pass has ended
+                Assert.True(SpinWait.SpinUntil(() => panel.StartText != null, 30000));
+                Assert.True(panel.UninstallEnabled);
+                int windowThread = window.Invoke(f => Thread.CurrentThread.ManagedThreadId);
+                var threads = new System.Collections.Concurrent.ConcurrentBag<int>();
+                panel.PropertyChanged += (s, e) => threads.Add(Thread.CurrentThread.ManagedThreadId);
+
+                Directory.Delete(install.InstallDir.FullName, true);
+
+                Assert.True(SpinWait.SpinUntil(() => !panel.UninstallEnabled, 30000));
+                Assert.All(threads, thread => Assert.Equal(windowThread, thread));
+            }
+        }
+
+        [Fact]
+        public void DeleteWithRetryIgnore_StopsOnAbort()
+        {
+            // a folder stands for a file that can't be deleted
+            var locked = new FileInfo(Stand.NewDir().FullName);
+            m.ErrorMessage = (window, message, buttons) => DialogResult.Ignore;
+            try
+            {
+                Assert.True(locked.DeleteWithRetryIgnore(null));
+                m.ErrorMessage = (window, message, buttons) => DialogResult.Abort;
+                Assert.Throws<OperationCanceledException>(() => locked.DeleteWithRetryIgnore(null));
+            }
+            finally
+            {
+                m.ErrorMessage = null;
+            }
+        }
+
+        [Fact]
         public async Task Activation_IsRefusedAndThePaidGameStaysUnpurchased()
         {
             await Stand.LoadAsync();

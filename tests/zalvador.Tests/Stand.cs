@@ -87,7 +87,8 @@ namespace zalvador.Tests
         public List<string> Messages { get; } = new List<string>();
         public List<string> Buttons { get; } = new List<string>();
 
-        public Dialogs(DialogResult answer = DialogResult.OK)
+        /// <param name="seen">called with each dialog before it is answered</param>
+        public Dialogs(DialogResult answer = DialogResult.OK, Action<MessageDialogForm> seen = null)
         {
             _timer = new System.Threading.Timer(_ =>
             {
@@ -102,6 +103,7 @@ namespace zalvador.Tests
                         Messages.Add(form.Message);
                         Buttons.Add(string.Join("|", form.Button1Text, form.Button2Text, form.Button3Text));
                     }
+                    seen?.Invoke(form);
                     form.BeginInvoke(new Action(() => form.DialogResult = answer));
                 }
             }, null, 100, 100);
@@ -118,7 +120,8 @@ namespace zalvador.Tests
         private readonly System.Threading.Thread _thread;
         public MainForm Form { get; private set; }
 
-        public MainWindow()
+        /// <param name="started">false for a start that fails: only the window is waited for</param>
+        public MainWindow(bool started = true)
         {
             var shown = new TaskCompletionSource<bool>();
             _thread = new System.Threading.Thread(() =>
@@ -131,12 +134,25 @@ namespace zalvador.Tests
             _thread.SetApartmentState(System.Threading.ApartmentState.STA);
             _thread.Start();
             Assert.True(shown.Task.Wait(30000));
-            // MainForm_Load goes on until the update timer starts
-            var timer = (System.Windows.Forms.Timer)typeof(MainForm).GetField("tmrUpdateCheck", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
-            Assert.True(System.Threading.SpinWait.SpinUntil(() => Invoke(f => timer.Enabled), 30000));
+            if (started)
+            {
+                // MainForm_Load goes on until the update timer starts
+                var timer = Field<System.Windows.Forms.Timer>("tmrUpdateCheck");
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => Invoke(f => timer.Enabled), 30000));
+            }
         }
 
         public T Invoke<T>(Func<MainForm, T> action) => (T)Form.Invoke(action, Form);
+
+        /// <summary>
+        /// A private field of the window, such as its model or one of its controls.
+        /// </summary>
+        public T Field<T>(string name) => (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+
+        /// <summary>
+        /// Waits for the window's message loop to end, as it does when the launcher exits.
+        /// </summary>
+        public bool WaitForExit(int milliseconds) => _thread.Join(milliseconds);
 
         /// <summary>
         /// Resumes the form's awaits on its thread. Mono's WinForms context posts to a control of
@@ -152,7 +168,10 @@ namespace zalvador.Tests
 
         public void Dispose()
         {
-            Form.BeginInvoke(new Action(Form.Close));
+            if (_thread.IsAlive)
+            {
+                Form.BeginInvoke(new Action(Form.Close));
+            }
             _thread.Join();
             // the hooks that MainForm_Load set
             m.ErrorDialog = null;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 using zalvador.UiModel;
 using zalvador.Util;
@@ -75,6 +76,41 @@ namespace zalvador.Tests
                 Assert.Equal(new[] { "|ログを開く|OK" }, dialogs.Buttons);
             }
             Assert.Contains("broken", File.ReadAllText(logs.GetFiles().Single().FullName));
+        }
+
+        [Fact]
+        public async Task FailedStart_WritesTheLogBeforeItsDialogAndEnds()
+        {
+            var logs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs");
+            if (Directory.Exists(logs))
+            {
+                Directory.Delete(logs, true);
+            }
+            // the machine's install folder is a file
+            string machineKey = gv.REGISTRY_ROOT + @"\" + gv.LAUNCHER_REGKEY, file = Path.GetTempFileName();
+            using (var key = Registry.LocalMachine.CreateSubKey(machineKey))
+            {
+                key.SetValue("dstpath", file);
+            }
+            bool? logged = null;
+            try
+            {
+                await Stand.LoadWithCurrentLauncherAsync();
+                using (new Dialogs(seen: form => logged = logged ?? (Directory.Exists(logs) && Directory.GetFiles(logs).Length == 1)))
+                using (var window = new MainWindow(started: false))
+                {
+                    Assert.True(window.WaitForExit(30000));
+                }
+                Assert.True(logged);
+                Assert.Equal((int)ReturnCodes.Exception, Environment.ExitCode);
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(machineKey, false);
+                File.Delete(file);
+                await gv.LoadGlobalValues();
+                Environment.ExitCode = 0;
+            }
         }
 
         [Fact]
