@@ -298,10 +298,11 @@ namespace zalvador.Ui {
             } else if (e.Action == NotifyCollectionChangedAction.Replace) {
                 // Each new control takes the panel position of the control it replaces.
                 for(int i=0; i<e.OldItems.Count; ++i) {
+                    GameMaintCtl ctl = (GameMaintCtl)e.NewItems[i];
                     int index = pnlGame.Controls.GetChildIndex((GameMaintCtl)e.OldItems[i]);
                     pnlGame.Controls.Remove((GameMaintCtl)e.OldItems[i]);
-                    pnlGame.Controls.Add((GameMaintCtl)e.NewItems[i]);
-                    pnlGame.Controls.SetChildIndex((GameMaintCtl)e.NewItems[i], index);
+                    pnlGame.Controls.Add(ctl);
+                    pnlGame.Controls.SetChildIndex(ctl, index);
                 }
             }
 

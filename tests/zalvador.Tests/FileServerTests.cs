@@ -108,13 +108,13 @@ namespace zalvador.Tests
             // an update folder apart from the install: its stale copy of a large file is replaced
             // by the valid install copy, so the server's patch for the stale copy is not queued
             var update = Stand.NewDir();
-            Directory.CreateDirectory(Path.Combine(update.FullName, "sub"));
-            File.WriteAllText(Path.Combine(update.FullName, "sub", "b.txt"), "stale");
+            var stale = new FileInfo(Path.Combine(Directory.CreateDirectory(Path.Combine(update.FullName, "sub")).FullName, "b.txt"));
+            File.WriteAllText(stale.FullName, "stale");
             var manifest = Manifest(dir, "sub", "b.txt");
             var large = manifest.Contents.Folders[0].Files[0];
             large.Size = 2000000;
             var patches = Directory.CreateDirectory(Path.Combine(Stand.Run, "ftp", "game", "diff", "sub"));
-            File.WriteAllText(Path.Combine(patches.FullName, ExeManifestManager.BuildDiffFileName("b", ".txt", new FileInfo(Path.Combine(update.FullName, "sub", "b.txt")).ToCsum(), large.Crc)), "patch");
+            File.WriteAllText(Path.Combine(patches.FullName, ExeManifestManager.BuildDiffFileName("b", ".txt", stale.ToCsum(), large.Crc)), "patch");
             await Stand.LoadAsync();
             using (var session = gv.GameFileConn.CreateSession())
             {
@@ -164,9 +164,8 @@ namespace zalvador.Tests
         [Fact]
         public async Task MainWindow_PanelsFollowTheModelAfterASort()
         {
-            await Stand.LoadAsync();
-            Stand.CleanInstalls();
             await Stand.LoadWithCurrentLauncherAsync();
+            Stand.CleanInstalls();
             using (var window = new MainWindow())
             {
                 var model = window.Field<MainFormModel>("_model");
