@@ -222,38 +222,117 @@ namespace zalvador.Util
                 }
             }
 
-            // Patch files go into a per-update temp folder, which is deleted at the end with
-            // errors ignored.
+            // Patch files go into a per-update temp folder, which is deleted at the end, also on a
+            // cancel or failure, with errors ignored.
             var tempDownloadDir = CreateTempDir(tempDir);
-            foreach (var f in fu.Files)
+            try
             {
-                await Task.Delay(1, ct);
-                bool isDiffUpdate = !string.IsNullOrWhiteSpace(f.AltDownloadFile);
-                if (isDiffUpdate)
+                foreach (var f in fu.Files)
                 {
-                    try
+                    await Task.Delay(1, ct);
+                    bool isDiffUpdate = !string.IsNullOrWhiteSpace(f.AltDownloadFile);
+                    if (isDiffUpdate)
+                    {
+                        try
+                        {
+                            var from = NetCombine(remotePath, f.DownloadPathName);
+                            var rfi = session.GetFileInfo(from);
+                            var altFrom = f.AltDownloadFile!;
+                            var diff = FileCombine(tempDownloadDir, Path.GetFileName(f.AltDownloadFile));
+
+                            // The patch step needs the target's current contents, and because of the
+                            // delete in PrepareUpdateDir, a file with a patch still holds the old
+                            // version here.
+                            diff.Directory!.Create();
+                            if (ct.IsCancellationRequested)
+                            {
+                                cts.Cancel();
+                                ct.ThrowIfCancellationRequested();
+                            }
+                            upa.SetFile(f, totalProcessed);
+                            OnUpdateProgress?.Invoke(upa);
+
+
+                            if (RetryQueryResult.Cancel == await RetrySectionAsync(parent, new Func<Task>(async () =>
+                                                                                                             {
+                                                                                                                 var dlr = session.GetFileAsync(altFrom, diff.Directory, cts.Token);
+                                                                                                                 double lastProgress = 0;
+                                                                                                                 while (!dlr.IsDone && !cts.IsCancellationRequested)
+                                                                                                                 {
+                                                                                                                     await Task.Delay(1, cts.Token);
+                                                                                                                     var pct = dlr.FileProgress;
+                                                                                                                     // ignore backward-or-"no" movement
+                                                                                                                     if (lastProgress < pct)
+                                                                                                                     {
+                                                                                                                         lastProgress = pct;
+                                                                                                                     }
+                                                                                                                 }
+
+                                                                                                                 if (null != dlr.Exception)
+                                                                                                                     throw dlr.Exception;
+                                                                                                             })))
+                            {
+                                cts.Cancel();
+                                ct.ThrowIfCancellationRequested();
+                            }
+
+
+                            {
+                                var to = WithinDirectory(FileCombine(updateDir, f.DownloadPathName), updateDir);
+                                m.CreateDirectoryTree(to.Directory);
+                                // The patched file goes into this update's temp folder, which is
+                                // deleted at the end, so no applied or failed patch leaves it behind.
+                                var patched = FileCombine(tempDownloadDir, Path.GetRandomFileName());
+                                // The output buffer is sized to the new file's size, which caps patch
+                                // targets at int range. The size filter in PrepareUpdateDir keeps them
+                                // well below that.
+                                using (var ms = new VcdStream((int)f.File.Size))
+                                using (var input = await VcdStream.CreateAsync(to, ct))
+                                using (var patch = await VcdStream.CreateAsync(diff, ct))
+                                {
+                                    var decoder = new Decoder(input, patch, ms);
+                                    await decoder.Run(ct);
+                                    await ms.WriteToAsync(patched, ct);
+                                }
+
+                                // The target is overwritten only after decoding fully succeeds, so a
+                                // failed patch leaves the old file in place for the whole-file
+                                // fallback.
+                                patched.CopyTo(to.FullName, true);
+                                to.Attributes &= ~FileAttributes.Archive;
+                                // Copies the server's timestamp onto the patched file.
+                                File.SetLastWriteTime(to.FullName, rfi.LastWriteTime);
+
+                                totalProcessed += f.DownloadSize;
+                            }
+                        }
+                        catch (TaskCanceledException)
+                        {
+                            throw;
+                        }
+                        catch (Exception)
+                        {
+                            // something went wrong applying a diff, give up before failure and try again the hard way
+                            isDiffUpdate = false;
+                        }
+                    }
+
+                    // if we aren't a diff update, or diff update failed, do the whole file
+                    if (!isDiffUpdate)
                     {
                         var from = NetCombine(remotePath, f.DownloadPathName);
-                        var rfi = session.GetFileInfo(from);
-                        var altFrom = f.AltDownloadFile!;
-                        var diff = FileCombine(tempDownloadDir, Path.GetFileName(f.AltDownloadFile));
+                        var to = WithinDirectory(FileCombine(updateDir, f.DownloadPathName), updateDir);
+                        m.CreateDirectoryTree(to.Directory);
 
-                        // The patch step needs the target's current contents, and because of the
-                        // delete in PrepareUpdateDir, a file with a patch still holds the old
-                        // version here.
-                        diff.Directory!.Create();
                         if (ct.IsCancellationRequested)
-                        {
-                            cts.Cancel();
                             ct.ThrowIfCancellationRequested();
-                        }
+
                         upa.SetFile(f, totalProcessed);
                         OnUpdateProgress?.Invoke(upa);
 
-
                         if (RetryQueryResult.Cancel == await RetrySectionAsync(parent, new Func<Task>(async () =>
                                                                                                          {
-                                                                                                             var dlr = session.GetFileAsync(altFrom, diff.Directory, cts.Token);
+                                                                                                             var dlr = session.GetFileAsync(from, to.Directory!, cts.Token);
                                                                                                              double lastProgress = 0;
                                                                                                              while (!dlr.IsDone && !cts.IsCancellationRequested)
                                                                                                              {
@@ -274,96 +353,22 @@ namespace zalvador.Util
                             ct.ThrowIfCancellationRequested();
                         }
 
+                        to.Attributes &= ~FileAttributes.Archive;
 
-                        {
-                            var to = WithinDirectory(FileCombine(updateDir, f.DownloadPathName), updateDir);
-                            m.CreateDirectoryTree(to.Directory);
-                            // The patched file goes into this update's temp folder, which is
-                            // deleted at the end, so no applied or failed patch leaves it behind.
-                            var patched = FileCombine(tempDownloadDir, Path.GetRandomFileName());
-                            // The output buffer is sized to the new file's size, which caps patch
-                            // targets at int range. The size filter in PrepareUpdateDir keeps them
-                            // well below that.
-                            using (var ms = new VcdStream((int)f.File.Size))
-                            using (var input = await VcdStream.CreateAsync(to, ct))
-                            using (var patch = await VcdStream.CreateAsync(diff, ct))
-                            {
-                                var decoder = new Decoder(input, patch, ms);
-                                await decoder.Run(ct);
-                                await ms.WriteToAsync(patched, ct);
-                            }
-
-                            // The target is overwritten only after decoding fully succeeds, so a
-                            // failed patch leaves the old file in place for the whole-file
-                            // fallback.
-                            patched.CopyTo(to.FullName, true);
-                            to.Attributes &= ~FileAttributes.Archive;
-                            // Copies the server's timestamp onto the patched file.
-                            File.SetLastWriteTime(to.FullName, rfi.LastWriteTime);
-
-                            totalProcessed += f.DownloadSize;
-                        }
-                    }
-                    catch (TaskCanceledException)
-                    {
-                        throw;
-                    }
-                    catch (Exception)
-                    {
-                        // something went wrong applying a diff, give up before failure and try again the hard way
-                        isDiffUpdate = false;
+                        totalProcessed += f.DownloadSize;
                     }
                 }
-
-                // if we aren't a diff update, or diff update failed, do the whole file
-                if (!isDiffUpdate)
+            }
+            finally
+            {
+                // wipe out the temp download directory of this update
+                try
                 {
-                    var from = NetCombine(remotePath, f.DownloadPathName);
-                    var to = WithinDirectory(FileCombine(updateDir, f.DownloadPathName), updateDir);
-                    m.CreateDirectoryTree(to.Directory);
-
-                    if (ct.IsCancellationRequested)
-                        ct.ThrowIfCancellationRequested();
-
-                    upa.SetFile(f, totalProcessed);
-                    OnUpdateProgress?.Invoke(upa);
-
-                    if (RetryQueryResult.Cancel == await RetrySectionAsync(parent, new Func<Task>(async () =>
-                                                                                                     {
-                                                                                                         var dlr = session.GetFileAsync(from, to.Directory!, cts.Token);
-                                                                                                         double lastProgress = 0;
-                                                                                                         while (!dlr.IsDone && !cts.IsCancellationRequested)
-                                                                                                         {
-                                                                                                             await Task.Delay(1, cts.Token);
-                                                                                                             var pct = dlr.FileProgress;
-                                                                                                             // ignore backward-or-"no" movement
-                                                                                                             if (lastProgress < pct)
-                                                                                                             {
-                                                                                                                 lastProgress = pct;
-                                                                                                             }
-                                                                                                         }
-
-                                                                                                         if (null != dlr.Exception)
-                                                                                                             throw dlr.Exception;
-                                                                                                     })))
-                    {
-                        cts.Cancel();
-                        ct.ThrowIfCancellationRequested();
-                    }
-
-                    to.Attributes &= ~FileAttributes.Archive;
-
-                    totalProcessed += f.DownloadSize;
+                    tempDownloadDir.Delete(true);
                 }
-            }
-
-            // wipe out the temp download directory of this update
-            try
-            {
-                tempDownloadDir.Delete(true);
-            }
-            catch (Exception)
-            {
+                catch (Exception)
+                {
+                }
             }
             upa.SetFile(null, totalProcessed);
 

@@ -91,6 +91,7 @@ namespace zalvador.Util {
 
         public void Dispose() {
             Release();
+            _processSync?.Dispose();
             GC.SuppressFinalize(this);
         }
     }

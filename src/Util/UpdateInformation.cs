@@ -65,7 +65,7 @@ namespace zalvador.Util
                 {
                     try
                     {
-                        var wc = new WebClient();
+                        using (var wc = new WebClient())
                         using (Stream stream = wc.OpenRead(_updateInfoPath))
                         {
                             if (stream.CanRead)
