@@ -54,10 +54,10 @@ namespace zalvador.Ui
             // InitializeComponent has not run yet.
             _model = new AccountEditFormModel(this, user);
             InitializeComponent();
-            Load += AccountRegistrationForm_Load;
+            Load += AccountEditForm_Load;
         }
 
-        private async void AccountRegistrationForm_Load(object sender, EventArgs e)
+        private async void AccountEditForm_Load(object sender, EventArgs e)
         {
             // ControlBox is toggled, not set. With the designer default of true, this removes the
             // title-bar close box and leaves the two buttons as the way out.

@@ -37,7 +37,7 @@ namespace zalvador.Ui
         {
             await m.RetrySectionAsync(this, async () =>
             {
-                await _model.GePurchaseUrlAsync();
+                await _model.GetPurchaseUrlAsync();
                 if (!string.IsNullOrEmpty(_model.PurchaseUrl))
                 {
                     Process.Start(_model.PurchaseUrl);
@@ -49,7 +49,7 @@ namespace zalvador.Ui
         {
             await m.RetrySectionAsync(this, async () =>
             {
-                await _model.GeDetailUrlAsync();
+                await _model.GetDetailUrlAsync();
                 if (!string.IsNullOrEmpty(_model.DetailUrl))
                 {
                     Process.Start(_model.DetailUrl);

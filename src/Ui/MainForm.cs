@@ -163,8 +163,8 @@ namespace zalvador.Ui {
 
                 // These are subscribed only once the model has started, so _model.Info is not used
                 // before StartAsync completes.
-                _model.Info.InfoUpdated  += InfomationUpdated;
-                infoBrowser.Navigating += InfomationNavigating;
+                _model.Info.InfoUpdated  += InformationUpdated;
+                infoBrowser.Navigating += InformationNavigating;
 
                 // Cancelling the retry prompt closes the form. Otherwise the check interval
                 // becomes 15 minutes, which is 900000 ms and replaces the 300000 ms set in
@@ -533,10 +533,10 @@ namespace zalvador.Ui {
             SortItems(_model.GetDateSortOrder(SortType.Update, isDesc, isDesc ? smiUpdateDateDesc.Text : smiUpdateDateAsc.Text));
         }
 
-        void InfomationUpdated(object sender, EventArgs e) {
+        void InformationUpdated(object sender, EventArgs e) {
             var newUri = _model.Info.GetInfoUri();
             if (newUri != null) {
-                // InfoUrl must be set before Navigate, or InfomationNavigating would cancel this
+                // InfoUrl must be set before Navigate, or InformationNavigating would cancel this
                 // navigation. A null URI leaves the current page in place.
                 _model.InfoUrl = newUri.ToString();
                 infoBrowser.Navigate(newUri);
@@ -544,11 +544,11 @@ namespace zalvador.Ui {
         }
 
         /// <summary>
-        /// Only the URL set in InfomationUpdated may load inside the panel. Every other navigation,
+        /// Only the URL set in InformationUpdated may load inside the panel. Every other navigation,
         /// such as a clicked link, is cancelled and passed to OpenHtmlLink. The match is an exact
         /// string comparison, so any URL that differs from InfoUrl, even slightly, is diverted.
         /// </summary>
-        void InfomationNavigating(object sender, WebBrowserNavigatingEventArgs e) {
+        void InformationNavigating(object sender, WebBrowserNavigatingEventArgs e) {
             if (_model.InfoUrl != e.Url.ToString()) {
                 e.Cancel = true;
                 _model.OpenHtmlLink(e.Url.ToString());

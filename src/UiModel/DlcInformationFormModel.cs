@@ -104,7 +104,7 @@ namespace zalvador.UiModel
                 "GetDlcInfoAsync");
             }
         }
-        public async Task GePurchaseUrlAsync()
+        public async Task GetPurchaseUrlAsync()
         {
             // On success Html carries the URL. On failure PurchaseUrl keeps its previous value.
             var result = await ProtectServer.GetDlcPurchasePageUrl(this._install.RefGame.Manifest.ProductId, CancellationToken.None);
@@ -117,10 +117,10 @@ namespace zalvador.UiModel
                 MessageDialogForm.ShowDialog(this._parent,
                 result.Html,
                 MessageBoxButtons.OK,
-                "GePurchaseUrlAsync");
+                "GetPurchaseUrlAsync");
             }
         }
-        public async Task GeDetailUrlAsync()
+        public async Task GetDetailUrlAsync()
         {
             // On failure DetailUrl keeps its previous value.
             var result = await ProtectServer.GetProductPageUrl(this._install.RefGame.Manifest.ProductId, CancellationToken.None);
@@ -133,7 +133,7 @@ namespace zalvador.UiModel
                 MessageDialogForm.ShowDialog(this._parent,
                 result.Html,
                 MessageBoxButtons.OK,
-                "GeDetailUrlAsync");
+                "GetDetailUrlAsync");
             }
         }
     }

@@ -12,7 +12,7 @@ namespace zalvador.Util
 
         private readonly string _connDir;
         private readonly string _connFile;
-        private const string LOCAL_ERROR_FILR_PATH = "error/error_information.html";
+        private const string LOCAL_ERROR_FILE_PATH = "error/error_information.html";
         private const string INFO_DIR = "data/customer/information";
 
         public string _updateInfoPath;
@@ -28,9 +28,9 @@ namespace zalvador.Util
             Error
         }
 
-        public UpdateInformation(DirectoryInfo localDri)
+        public UpdateInformation(DirectoryInfo localDir)
         {
-            _localDir = localDri;
+            _localDir = localDir;
             _localFile = m.FileCombine(_localDir, "active_information.txt");
             _connDir = m.NetCombine(gv.ZalvadorConnectUrl, INFO_DIR);
             _connFile = m.NetCombine(_connDir, "active_information.txt");
@@ -50,7 +50,7 @@ namespace zalvador.Util
             }
             // Reads line 0 of the local active file; throws if that file is missing or empty.
             _updateInfoPath = m.NetCombine(_connDir, GetActiveFileName(FileType.Info));
-            _errorInfoPath = m.FileCombine(_localDir, LOCAL_ERROR_FILR_PATH).FullName;
+            _errorInfoPath = m.FileCombine(_localDir, LOCAL_ERROR_FILE_PATH).FullName;
 
             InfoUpdated?.Invoke(this, EventArgs.Empty);
         }
@@ -156,7 +156,7 @@ namespace zalvador.Util
         {
             try
             {
-                if (!m.FileCombine(_localDir, LOCAL_ERROR_FILR_PATH).Exists)
+                if (!m.FileCombine(_localDir, LOCAL_ERROR_FILE_PATH).Exists)
                 {
                     return true;
                 }
@@ -181,7 +181,7 @@ namespace zalvador.Util
             // The error page name comes from the active file, so without that file nothing can be
             // fetched.
             if (!_localFile.Exists) return;
-            await DownloadFile(m.NetCombine(_connDir, GetActiveFileName(FileType.Error)), m.FileCombine(_localDir, LOCAL_ERROR_FILR_PATH));
+            await DownloadFile(m.NetCombine(_connDir, GetActiveFileName(FileType.Error)), m.FileCombine(_localDir, LOCAL_ERROR_FILE_PATH));
         }
 
         private async Task DownloadFile(string connFile, FileInfo localFile)

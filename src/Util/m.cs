@@ -195,7 +195,7 @@ namespace zalvador.Util
 		public const string INSTALLATION_MANIFEST_EXT = ".imanifest";
 		public const string CRC_EXT = ".crc";
 
-		public const string CALLLED_FROM_GAME = "game_kara";
+		public const string CALLED_FROM_GAME = "game_kara";
 
         public const string LOG_FOLDER = "Logs";
 

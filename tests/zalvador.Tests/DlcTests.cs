@@ -50,8 +50,8 @@ namespace zalvador.Tests
             await model.StartAsync();
             Assert.Equal(new[] { new[] { "追加シナリオ「春の章」", "未購入" }, new[] { "追加衣装セット", "未購入" } }, model.DlcInfoAry);
             Assert.Contains(nameof(model.DlcInfoAry), changed);
-            await model.GePurchaseUrlAsync();
-            await model.GeDetailUrlAsync();
+            await model.GetPurchaseUrlAsync();
+            await model.GetDetailUrlAsync();
             Assert.Contains("/pages/P0001/dlc_purchase", model.PurchaseUrl);
             Assert.Contains("/pages/P0001/product", model.DetailUrl);
 
