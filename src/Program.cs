@@ -34,7 +34,7 @@ namespace zalvador
                     spi.RaiseOtherProcess();
                     return (int)ReturnCodes.AlreadyRunning;
                 }
-                gv.LoadGlobalValues().GetAwaiter().GetResult();
+                GlobalValues.LoadGlobalValues().GetAwaiter().GetResult();
                 Application.Run(new MainForm());
             }
             return Environment.ExitCode;

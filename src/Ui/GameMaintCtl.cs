@@ -119,7 +119,7 @@ namespace zalvador.Ui
         {
             // A null or whitespace DisplayMessage gets a default prompt naming the target version;
             // a null UpgradeToVersion leaves the brackets empty.
-            var um =
+            var message =
                 string.IsNullOrWhiteSpace(e.DisplayMessage) ?
                     $"ゲームのアップデートが可能です。\n新しいバージョン（{e.UpgradeToVersion?.ToOfficialVersion()}）に更新しますか？" : e.DisplayMessage;
             if (e.ShowConfirmation)
@@ -127,7 +127,7 @@ namespace zalvador.Ui
                 DialogResult ret;
                 using (var mdform = new MessageDialogForm())
                 {
-                    mdform.Message = um;
+                    mdform.Message = message;
                     // Without AllowCancel the dialog offers only No and Yes.
                     if (e.AllowCancel)
                     {
@@ -168,13 +168,13 @@ namespace zalvador.Ui
         {
             try
             {
-                using (var lo = new LoginForm(_model.Main.User))
+                using (var form = new LoginForm(_model.Main.User))
                 {
                     // Only an OK result updates the user; any other result, or an exception shown
                     // in the error dialog, reports Cancel.
-                    if (lo.ShowDialog(this) == DialogResult.OK)
+                    if (form.ShowDialog(this) == DialogResult.OK)
                     {
-                        _model.Main.UpdateUser(lo.User);
+                        _model.Main.UpdateUser(form.User);
                         return DialogResult.OK;
                     }
                 }
@@ -220,8 +220,8 @@ namespace zalvador.Ui
                 Enabled = false;
                 _model.IsFileWatchEnabled = false;
 
-                var m1 = $"{_model.Install.RefGame.Manifest.Name} ({_model.Install.RefVersion.Version.ToOfficialVersion()})\nをアンインストールしますか？";
-                if (m.ShowMessageBox(this, m1, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1) != DialogResult.Yes)
+                var message = $"{_model.Install.RefGame.Manifest.Name} ({_model.Install.RefVersion.Version.ToOfficialVersion()})\nをアンインストールしますか？";
+                if (m.ShowMessageBox(this, message, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1) != DialogResult.Yes)
                 {
                     return;
                 }
@@ -232,8 +232,8 @@ namespace zalvador.Ui
                     await _model.UninstallAsync(Parent);
                 }) != RetryQueryResult.Cancel)
                 {
-                    m1 = "アンインストールが完了しました。";
-                    m.ShowMessageBox(this, m1, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                    message = "アンインストールが完了しました。";
+                    m.ShowMessageBox(this, message, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                 }
             }
             finally

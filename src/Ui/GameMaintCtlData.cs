@@ -119,14 +119,14 @@ namespace zalvador.Ui
             // FileSystemWatcher constructor throws for a missing directory.
             if (this._logFileWatcher == null && this._logFile.Directory != null && this._logFile.Directory.Exists)
             {
-                this._logFileWatcher = CreateWatcher(this._logFile.Directory.FullName, this._logFile.Name, LogFileWatcherOnEvent, LogFileWatcherOnEvent);
+                this._logFileWatcher = CreateWatcher(this._logFile.Directory.FullName, this._logFile.Name, FileWatcherOnEvent, FileWatcherOnEvent);
             }
 
             if (this._exeFileWatcher == null && this._install.InstallDir.Parent != null && this._install.InstallDir.Parent.Exists)
             {
                 // Watches the install folder as an entry of its parent, so creating, deleting or
                 // renaming the whole folder is seen.
-                this._exeFileWatcher = CreateWatcher(this._install.InstallDir.Parent.FullName, this._install.InstallDir.Name, LogFileWatcherOnEvent, LogFileWatcherOnEvent);
+                this._exeFileWatcher = CreateWatcher(this._install.InstallDir.Parent.FullName, this._install.InstallDir.Name, FileWatcherOnEvent, FileWatcherOnEvent);
             }
         }
 
@@ -134,7 +134,7 @@ namespace zalvador.Ui
         /// FileInfo and DirectoryInfo keep cached state until Refresh is called. This runs on a
         /// watcher thread. _exeFi may still be null.
         /// </summary>
-        private void LogFileWatcherOnEvent(object sender, FileSystemEventArgs e)
+        private void FileWatcherOnEvent(object sender, FileSystemEventArgs e)
         {
             this._install.InstallDir.Refresh();
             this._logFile.Refresh();

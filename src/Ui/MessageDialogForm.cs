@@ -66,7 +66,7 @@ namespace zalvador.Ui
             StartPosition = FormStartPosition.CenterParent;
             ShowInTaskbar = false;
             Name = "MessageDialogForm";
-            Text = gv.GetWindowTitle();
+            Text = GlobalValues.GetWindowTitle();
             Load += (s, e) =>
             {
                 // A button without a caption is not shown.

@@ -56,11 +56,11 @@ namespace zalvador.UiModel
             set { this.SetProperty(ref this._emailEnabled, value); }
         }
 
-        private string _emailCodeText;
+        private string _mailCodeText;
         public string MailCodeText
         {
-            get { return this._emailCodeText; }
-            set { this.SetProperty(ref this._emailCodeText, value); }
+            get { return this._mailCodeText; }
+            set { this.SetProperty(ref this._mailCodeText, value); }
         }
         private bool _mailCodeEnabled;
         public bool MailCodeEnabled

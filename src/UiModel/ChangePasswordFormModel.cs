@@ -33,14 +33,14 @@ namespace zalvador.UiModel
         }
         public string ConfirmationText
         {
-            get { return this._reinputPasswordText; }
-            set { this.SetProperty(ref this._reinputPasswordText, value); }
+            get { return this._confirmationText; }
+            set { this.SetProperty(ref this._confirmationText, value); }
         }
 
         private string _idText;
         private string _oldPasswordText;
         private string _newPasswordText;
-        private string _reinputPasswordText;
+        private string _confirmationText;
         public ChangePasswordFormModel(Control parent, UserIdentity user)
         {
             this._parent = parent;

@@ -66,11 +66,11 @@ namespace zalvador.UiModel
         /// </summary>
         public override async Task StartAsync()
         {
-            Title = gv.GetWindowTitle();
+            Title = GlobalValues.GetWindowTitle();
 
             _user = UserIdentity.LoadFromRegistry();
 
-            _localDir = gv.GameInstallationDirectory;
+            _localDir = GlobalValues.GameInstallationDirectory;
             m.CreateDirectoryTree(_localDir);
             _localDir.Refresh();
 
@@ -101,7 +101,7 @@ namespace zalvador.UiModel
                 if (!this.LauncherUpdateAvailableEnabled)
                 {
                     FileInfo appFile = new FileInfo(System.Windows.Forms.Application.ExecutablePath);
-                    UpdateTool updateTool = new UpdateTool(appFile, gv.LauncherFileConn);
+                    UpdateTool updateTool = new UpdateTool(appFile, GlobalValues.LauncherFileConn);
 
                     if (await updateTool.Step0CheckForUpdate(ct))
                     {
@@ -146,7 +146,7 @@ namespace zalvador.UiModel
 
                 var file = new FileInfo(System.Windows.Forms.Application.ExecutablePath);
                 
-                UpdateTool updateTool = new UpdateTool(file, gv.LauncherFileConn);
+                UpdateTool updateTool = new UpdateTool(file, GlobalValues.LauncherFileConn);
 
                 await updateTool.Step1RetrieveManifestFromServerAsync(null, ct);
                 if (await updateTool.Step2AreLocalFilesOutOfDateAsync(ct))
@@ -157,7 +157,7 @@ namespace zalvador.UiModel
                 }
                 else
                 {
-                    using (var session = gv.GameFileConn.CreateSession())
+                    using (var session = GlobalValues.GameFileConn.CreateSession())
                     {
                         session.Open();
                         await this.DownloadGamesAsync(session, ct);
@@ -218,7 +218,7 @@ namespace zalvador.UiModel
             // loop.
             foreach (Installation inst in installMgr.Installs.Where(inst => inst.SaveData != null).OrderByDescending(inst => inst.SaveData.LastPlayedDate).ThenByDescending(inst => inst.SaveData.InstallationDate))
             {
-                this.AddInstallAsync(false, inst);
+                this.AddInstall(false, inst);
                 installed_products.Add(inst.RefGame.Manifest.ProductId);
             }
 
@@ -233,7 +233,7 @@ namespace zalvador.UiModel
                     {
                         GameVersion gv = this._games.Games[i].Versions[0];
                         Installation install = this._installs.CreateInstallation(this._games, gv);
-                        this.AddInstallAsync(true, install);
+                        this.AddInstall(true, install);
                     }
                 }
             }
@@ -245,7 +245,7 @@ namespace zalvador.UiModel
             GetDateSortOrder(SortType.Update, false, "並び替え");
         }
 
-        private void AddInstallAsync(bool firstInstall, Installation gi)
+        private void AddInstall(bool firstInstall, Installation gi)
         {
             GameMaintCtl giCtl = new GameMaintCtl(this, this._games, gi, firstInstall);
             giCtl.Dock = DockStyle.Fill;
@@ -285,7 +285,7 @@ namespace zalvador.UiModel
         {
             this.SortLabelText = text;
             int n = this.Items.Count;
-            var orig_list = new DateTime?[n];
+            var date_list = new DateTime?[n];
 
             for (int i = 0; i < n; i++)
             {
@@ -306,7 +306,7 @@ namespace zalvador.UiModel
 
                 if (DateTime.TryParse(date_str, out DateTime value))
                 {
-                    orig_list[i] = value;
+                    date_list[i] = value;
                 }
                 else
                 {
@@ -314,24 +314,22 @@ namespace zalvador.UiModel
                     // last. With isDesc false no reversal happens and the 9999 fallback sorts last
                     // in ascending order.
                     date_str = isDesc ? "0001/01/01 00:00:00" : "9999/12/31 23:59:59";
-                    orig_list[i] = DateTime.Parse(date_str);
+                    date_list[i] = DateTime.Parse(date_str);
                 }
             }
 
-            var sorted_list = new DateTime?[n];
-            Array.Copy(orig_list, sorted_list, n);
-            // orig_list is sorted in place and sorted_list keeps the original order, despite the
-            // names.
-            Array.Sort(orig_list);
+            var orig_list = new DateTime?[n];
+            Array.Copy(date_list, orig_list, n);
+            Array.Sort(date_list);
 
             for (int i = 0; i < n; i++)
             {
                 // Nulling each match means equal dates map to different original indexes. For
                 // example, dates [B, A, B] sort to [A, B, B], and the indexes found are 1, 0, 2 in
                 // that order.
-                int index = Array.IndexOf(sorted_list, orig_list[i]);
+                int index = Array.IndexOf(orig_list, date_list[i]);
                 _itemOrder[i] = index;
-                sorted_list[index] = null;
+                orig_list[index] = null;
             }
 
             // Array.Sort is ascending, so the reversal gives newest-first when isDesc is true.

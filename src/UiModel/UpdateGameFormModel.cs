@@ -123,7 +123,7 @@ namespace zalvador.UiModel
                 this._cts?.Dispose();
                 this._cts = new CancellationTokenSource();
 
-                using (var session = gv.GameFileConn.CreateSession())
+                using (var session = GlobalValues.GameFileConn.CreateSession())
                 {
                     session.Open();
                     // Update and repair are told apart only by comparing version keys; the title

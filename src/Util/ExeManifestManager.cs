@@ -36,8 +36,8 @@ namespace zalvador.Util
         {
             foreach (var walkFile in _manifest.Contents.WalkFiles())
             {
-                var isFileValid = await IsFileValidAsync(walkFile, sourceDirectory, ct);
-                if (!isFileValid.Valid)
+                var check = await IsFileValidAsync(walkFile, sourceDirectory, ct);
+                if (!check.Valid)
                     return false;
             }
 
@@ -98,7 +98,7 @@ namespace zalvador.Util
             int fileCount = 0;
             // The comparison is exact and case-sensitive, so the same folder written in a
             // different case counts as a different directory and triggers the copy step.
-            bool updateFromDirDiffThanLocalDir = !string.Equals(localDirectory.FullName, updateDir.FullName);
+            bool updateDirDiffersFromLocalDir = !string.Equals(localDirectory.FullName, updateDir.FullName);
             bool hasDiffFolder = !string.IsNullOrWhiteSpace(diffFolder);
             m.CreateDirectoryTree(updateDir);
 
@@ -124,7 +124,7 @@ namespace zalvador.Util
                 }
                 else
                 {
-                    if (updateFromDirDiffThanLocalDir)
+                    if (updateDirDiffersFromLocalDir)
                     {
                         // Deletes the stale copy first, so that when the local copy is also
                         // invalid the file is downloaded whole instead of patched from a wrong
@@ -195,11 +195,11 @@ namespace zalvador.Util
             m.CreateDirectoryTree(updateDir);
 
             // low stress check for space. arbitrarily picked 10% buffer, make sure we have it!
-            string driveC = Path.GetPathRoot(TempPath);
-            string driveU = Path.GetPathRoot(updateDir.FullName);
+            string tempDrive = Path.GetPathRoot(TempPath);
+            string updateDrive = Path.GetPathRoot(updateDir.FullName);
             // A 10% margin, so for example 1,000 MB of updates needs 1,100 MB free.
             long need = (long)(fu.Size * 1.1);
-            if (driveC == driveU)
+            if (tempDrive == updateDrive)
             {
                 // temp download data and the updated files share the drive, so both must fit
                 if (FreeSpaceCheck(parent, updateDir.FullName, need*2) == System.Windows.Forms.DialogResult.Cancel)

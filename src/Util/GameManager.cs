@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 using zalvador.FileUtil;
 using zalvador.JsonStructs;
 using static zalvador.Util.m;
-using static zalvador.Util.gv;
+using static zalvador.Util.GlobalValues;
 
 
 namespace zalvador.Util
@@ -45,8 +45,7 @@ namespace zalvador.Util
             var gameVersion = game.Versions[0];
             if (!string.IsNullOrWhiteSpace(game.ActiveVersionKey))
             {
-                var version2 = game.Versions.FirstOrDefault(v => v.Version.BuildId == game.ActiveVersionKey) ?? gameVersion;
-                gameVersion = version2;
+                gameVersion = game.Versions.FirstOrDefault(v => v.Version.BuildId == game.ActiveVersionKey) ?? gameVersion;
             }
 
             // upgrade recommended otherwise
@@ -60,22 +59,19 @@ namespace zalvador.Util
         {
             if (!testMode)
             {
-                var settingsManifestCrc = NetCombine(RemoteManifestFolder, "settings.crc");
+                var settingsCrcPath = NetCombine(RemoteManifestFolder, "settings.crc");
                 // An unreadable checksum leaves Settings and Games unchanged, so callers must
                 // handle Games staying null.
-                if (!long.TryParse(await session.DownloadStringAsync(settingsManifestCrc, ct), out var @long))
+                if (!long.TryParse(await session.DownloadStringAsync(settingsCrcPath, ct), out var crc))
                     return;
-                Settings = JsonConvert.DeserializeObject<SettingsManifest>(await GetOrDownloadFileAsync(session, NetCombine(RemoteManifestFolder, "settings.manifest"), "settings.crc", @long, ct));
+                Settings = JsonConvert.DeserializeObject<SettingsManifest>(await GetOrDownloadFileAsync(session, NetCombine(RemoteManifestFolder, "settings.manifest"), "settings.crc", crc, ct));
             }
             else
             {
-                var settingsManifestCrc = NetCombine(RemoteManifestFolder, "settings_test.crc");
-                if (!long.TryParse(await session.DownloadStringAsync(settingsManifestCrc, ct), out var @long))
+                var settingsCrcPath = NetCombine(RemoteManifestFolder, "settings_test.crc");
+                if (!long.TryParse(await session.DownloadStringAsync(settingsCrcPath, ct), out var crc))
                     return;
-                var text = await GetOrDownloadFileAsync(session, NetCombine(RemoteManifestFolder, "settings_test.manifest"), "settings_test.crc", @long, ct);
-
-
-                Settings = JsonConvert.DeserializeObject<SettingsManifest>(text);
+                Settings = JsonConvert.DeserializeObject<SettingsManifest>(await GetOrDownloadFileAsync(session, NetCombine(RemoteManifestFolder, "settings_test.manifest"), "settings_test.crc", crc, ct));
             }
 
             if (Settings == null)
@@ -94,7 +90,7 @@ namespace zalvador.Util
                 var game = new Game(this, gm, downloadLocation.ActiveVersionKey);
                 Games.Add(game);
                 GamesByCode.Add(game.Code, game);
-                foreach (var gameVersion in gm.Versions.Values.OrderByDescending(m => m.SortId))
+                foreach (var gameVersion in gm.Versions.Values.OrderByDescending(v => v.SortId))
                 {
                     var item = new GameVersion(game, gameVersion);
                     game.Versions.Add(item);

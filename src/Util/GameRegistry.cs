@@ -1,6 +1,6 @@
 using Microsoft.Win32;
 using zalvador.JsonStructs;
-using static zalvador.Util.gv;
+using static zalvador.Util.GlobalValues;
 
 namespace zalvador.Util
 {

@@ -79,16 +79,16 @@ namespace zalvador.Util
         {
             var now = DateTime.UtcNow;
 
-            InstallationManifest sd = new InstallationManifest();
-            sd.Id = GetNextUniqueId(now);
-            sd.GameCode = version.Game.Manifest.Code;
-            sd.VersionKey = version.Version.VersionKey;
-            sd.InstallationDate = now.ToLocalTime();
+            InstallationManifest saveData = new InstallationManifest();
+            saveData.Id = GetNextUniqueId(now);
+            saveData.GameCode = version.Game.Manifest.Code;
+            saveData.VersionKey = version.Version.VersionKey;
+            saveData.InstallationDate = now.ToLocalTime();
             // The folder name includes the unique id, so several installs of one game do not
             // collide.
-            sd.LocalFolder = $"{version.Game.Manifest.Code}_{sd.Id}";
-            sd.GameManifestArchive = JsonConvert.SerializeObject(version.Game.Manifest);
-            var result = new Installation(gm, this, version.Game, version, sd);
+            saveData.LocalFolder = $"{version.Game.Manifest.Code}_{saveData.Id}";
+            saveData.GameManifestArchive = JsonConvert.SerializeObject(version.Game.Manifest);
+            var result = new Installation(gm, this, version.Game, version, saveData);
             Installs!.Add(result);
             return result;
         }

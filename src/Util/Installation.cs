@@ -96,9 +96,9 @@ namespace zalvador.Util
             }
             // The installation manifest file is removed even when the install directory is already
             // gone, so the record does not outlive the files.
-            FileInfo testFi = m.FileCombine(Mgr.LocalInstallDir, SaveData.InstallationManifestFile);
-            if (testFi.Exists)
-                testFi.Delete();
+            FileInfo manifestFi = m.FileCombine(Mgr.LocalInstallDir, SaveData.InstallationManifestFile);
+            if (manifestFi.Exists)
+                manifestFi.Delete();
         }
 
     }

@@ -53,7 +53,7 @@ namespace zalvador.Util {
         public PhpRequest(string phpPathFileName, Func<string, bool> validator = null) {
             _phpPathFileName = phpPathFileName;
             _hc = new HttpClient();
-            Url = gv.ZalvadorConnectUrl;
+            Url = GlobalValues.ZalvadorConnectUrl;
             _dic = new Dictionary<string, string>();
             Validator = validator;
             Clear();
@@ -123,7 +123,7 @@ namespace zalvador.Util {
         }
 
         public static string GetLocalPhysicalAddress() {
-            string macAddresses = null;
+            string macAddress = null;
 
             // Every qualifying adapter overwrites the previous one, so the last up, non-loopback
             // adapter in enumeration order wins; null when none qualify.
@@ -132,9 +132,9 @@ namespace zalvador.Util {
                     || adapter.NetworkInterfaceType == NetworkInterfaceType.Unknown
                     || adapter.NetworkInterfaceType == NetworkInterfaceType.Loopback)
                     continue;
-                macAddresses = adapter.GetPhysicalAddress().ToString(); //get your ethernet MAC ID
+                macAddress = adapter.GetPhysicalAddress().ToString(); //get your ethernet MAC ID
             }
-            return macAddresses;
+            return macAddress;
         }
 
         static string GetCurrentMac(string allowedUrl) {

@@ -10,7 +10,7 @@ namespace zalvador.Util {
     /// </summary>
     public class SingleProgramInstance : IDisposable {
         Semaphore _processSync;
-        readonly string _named;
+        readonly string _name;
 
         /// <summary>
         /// Construct new managed this time around
@@ -27,7 +27,7 @@ namespace zalvador.Util {
         /// </summary>
         public SingleProgramInstance(string identifier) {
             // The name is per entry assembly, so different executables do not block each other.
-            _named = m.EntryAssemblyName.Name + identifier;
+            _name = m.EntryAssemblyName.Name + identifier;
             TryAndLock(100);
         }
 
@@ -45,13 +45,13 @@ namespace zalvador.Util {
 
             // An existing semaphore means another instance created it; it starts at zero count, so
             // WaitOne succeeds only after the owner calls Release.
-            if (Semaphore.TryOpenExisting(_named, out _processSync)) {
+            if (Semaphore.TryOpenExisting(_name, out _processSync)) {
                 IsOwned = _processSync.WaitOne(millisecondTimeout);
                 return IsOwned;
             }
             // Initial count 0 keeps the semaphore taken by this creator until Release. When
             // another instance created it first, this one waits for it as above.
-            _processSync = new Semaphore(0, 1, _named, out bool createdNew);
+            _processSync = new Semaphore(0, 1, _name, out bool createdNew);
             return IsOwned = createdNew || _processSync.WaitOne(millisecondTimeout);
         }
 

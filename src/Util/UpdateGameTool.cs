@@ -30,22 +30,22 @@ namespace zalvador.Util {
             var exeManifestJson = await m.ReadStringFileAsync(exeManifestFi, ct);
             // The manifest text must match the expected checksum before its file list is trusted.
             if (exeManifestJson.ToCsum() != install.RefVersion.Version.Manifest.Crc) return null;
-            var deserializeObject = JsonConvert.DeserializeObject<ExeManifest>(exeManifestJson);
-            if (deserializeObject == null) return null;
-            foreach (var walkFile in deserializeObject.Contents.WalkFiles()) {
+            var exeManifest = JsonConvert.DeserializeObject<ExeManifest>(exeManifestJson);
+            if (exeManifest == null) return null;
+            foreach (var walkFile in exeManifest.Contents.WalkFiles()) {
                 var toFi = walkFile.ToFileInfo(installDir);
                 // A set Archive flag counts as not installed, so that attribute is treated as a
                 // marker of a pending or unfinished file.
                 if (!toFi.Exists || toFi.Attributes.HasFlag(FileAttributes.Archive)) return null;
             }
-            var exeFile = m.FileCombine(installDir, deserializeObject.Name);
+            var exeFile = m.FileCombine(installDir, exeManifest.Name);
             return exeFile.Exists ? exeFile : null;
         }
 
         /// <summary>
         /// Control download manager thing
         /// </summary>
-        public async Task<bool> UpdateAsync(IWin32Window parent, IFileSource session, Action<UpdateProgressArg> callback, Action stateUpdate, CancellationTokenSource ct) {
+        public async Task<bool> UpdateAsync(IWin32Window parent, IFileSource session, Action<UpdateProgressArg> callback, Action stateUpdate, CancellationTokenSource cts) {
             var installDir = _install.InstallDir;
             m.CreateDirectoryTree(installDir);
 
@@ -56,15 +56,15 @@ namespace zalvador.Util {
             // forces a fresh download; the local copy is never read here.
             var exeManifestJson = "";
             if (!exeManifestFi.Exists) {
-                exeManifestJson = await session.DownloadStringAsync(exeManifestDlUri, ct.Token);
+                exeManifestJson = await session.DownloadStringAsync(exeManifestDlUri, cts.Token);
                 exeManifestJson = exeManifestJson.Trim();
-                await m.WriteStringFileAsync(exeManifestFi, exeManifestJson, ct.Token);
+                await m.WriteStringFileAsync(exeManifestFi, exeManifestJson, cts.Token);
                 exeManifestFi.Refresh();
             }
             if (exeManifestJson.ToCsum() != _toGameVersion.Manifest.Crc) {
-                exeManifestJson = await session.DownloadStringAsync(exeManifestDlUri, ct.Token);
+                exeManifestJson = await session.DownloadStringAsync(exeManifestDlUri, cts.Token);
                 exeManifestJson = exeManifestJson.Trim();
-                await m.WriteStringFileAsync(exeManifestFi, exeManifestJson, ct.Token);
+                await m.WriteStringFileAsync(exeManifestFi, exeManifestJson, cts.Token);
                 exeManifestFi.Refresh();
             }
             // A second mismatch after a fresh download means the server copy is wrong; the method
@@ -83,24 +83,24 @@ namespace zalvador.Util {
             _install.SaveData.UpdateInProgress = true;
             _install.SaveData.ExeName = exeManifest.Name;
             stateUpdate?.Invoke();
-            await _install.Mgr.SaveManifestAsync(ct.Token);
+            await _install.Mgr.SaveManifestAsync(cts.Token);
             try {
                 var remoteSource = $"vers/{_install.RefGame.Manifest.Folder}/Diff";
                 exeManifestMgr.OnUpdateProgress += callback;
-                var ret = await exeManifestMgr.PrepareUpdateDir(session, remoteSource, installDir, installDir, ct.Token);
-                if (ret.RequiresUpdate) await exeManifestMgr.DownloadUpdateAsync(
+                var updates = await exeManifestMgr.PrepareUpdateDir(session, remoteSource, installDir, installDir, cts.Token);
+                if (updates.RequiresUpdate) await exeManifestMgr.DownloadUpdateAsync(
                     parent
                     , "gu"
                     , session
                     , _toGameVersion.Download
                     , remoteSource
-                    , ret
-                    , ret.DownloadTo
-                    , ct);
+                    , updates
+                    , updates.DownloadTo
+                    , cts);
                 // The version is only recorded after downloads finish; an exception leaves
                 // UpdateInProgress set.
                 _install.UpdateVersion(_toGameVersion);
-                await _install.Mgr.SaveManifestAsync(ct.Token);
+                await _install.Mgr.SaveManifestAsync(cts.Token);
                 stateUpdate?.Invoke();
             } finally {
                 // Unhooked even on failure so the manager does not keep calling the caller's

@@ -32,7 +32,7 @@ namespace zalvador.Util
         {
             _localDir = localDir;
             _localFile = m.FileCombine(_localDir, "active_information.txt");
-            _connDir = m.NetCombine(gv.ZalvadorConnectUrl, INFO_DIR);
+            _connDir = m.NetCombine(GlobalValues.ZalvadorConnectUrl, INFO_DIR);
             _connFile = m.NetCombine(_connDir, "active_information.txt");
         }
 
@@ -95,8 +95,8 @@ namespace zalvador.Util
         /// </summary>
         private bool FileCompare()
         {
-            int file1;
-            int file2;
+            int localByte;
+            int remoteByte;
             using var fs1 = _localFile.OpenRead();
             WebClient wc = new WebClient();
             using (Stream stream = wc.OpenRead(_connFile))
@@ -105,15 +105,15 @@ namespace zalvador.Util
                 {
                     do
                     {
-                        file1 = fs1.ReadByte();
-                        file2 = stream.ReadByte();
+                        localByte = fs1.ReadByte();
+                        remoteByte = stream.ReadByte();
                     }
-                    while ((file1 == file2) && (file1 != -1));
+                    while ((localByte == remoteByte) && (localByte != -1));
 
                     fs1.Close();
                     stream.Close();
 
-                    return ((file1 - file2) == 0);
+                    return ((localByte - remoteByte) == 0);
                 }
                 _activeFileType = FileType.Error;
                 return true;

@@ -53,7 +53,7 @@ namespace zalvador.Util
 
         public static UserIdentity LoadFromRegistry()
         {
-            using (var key = gv.OpenUserRegistryKey(gv.LAUNCHER_REGKEY))
+            using (var key = GlobalValues.OpenUserRegistryKey(GlobalValues.LAUNCHER_REGKEY))
             {
                 var id = key?.GetValue(ID_VALUE) as string;
                 var password = key?.GetValue(PASSWORD_VALUE) as string;
@@ -63,7 +63,7 @@ namespace zalvador.Util
 
         public void SaveToRegistry()
         {
-            using (var key = gv.OpenUserRegistryKey(gv.LAUNCHER_REGKEY))
+            using (var key = GlobalValues.OpenUserRegistryKey(GlobalValues.LAUNCHER_REGKEY))
             {
                 key.SetValue(ID_VALUE, Id);
                 key.SetValue(PASSWORD_VALUE, Password.ToStoredString(PASSWORD_SEED));
@@ -72,7 +72,7 @@ namespace zalvador.Util
 
         public static void CleanRegistry()
         {
-            using (var key = gv.OpenUserRegistryKey(gv.LAUNCHER_REGKEY))
+            using (var key = GlobalValues.OpenUserRegistryKey(GlobalValues.LAUNCHER_REGKEY))
             {
                 key.DeleteValue(ID_VALUE, false);
                 key.DeleteValue(PASSWORD_VALUE, false);

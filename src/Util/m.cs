@@ -623,26 +623,24 @@ namespace zalvador.Util
 			{
 				buff = new byte[fs.Length];
 
-				int sum = 0;
+				int offset = 0;
 				while (fs.Position < fs.Length)
 				{
-					int start = sum;
-					int count = await fs.ReadAsync(buff, sum, buff.Length - sum, ct);
-					sum = start + count;
+					offset += await fs.ReadAsync(buff, offset, buff.Length - offset, ct);
 				}
 			}
 
 			byte[] hash = SHA1.ComputeHash(buff);
 
-			long sum2 = 0;
+			long sum = 0;
 
 			for (int i = 0; i < 4; i++)
 			{
-				sum2 *= 256;
-				sum2 += hash[i];
+				sum *= 256;
+				sum += hash[i];
 			}
 
-			return sum2;
+			return sum;
 		}
 
 
@@ -862,7 +860,7 @@ namespace zalvador.Util
 			}
 			else
 			{
-				string caption = gv.GetWindowTitle();
+				string caption = GlobalValues.GetWindowTitle();
 
 				if (ex is JsonReaderException rex)
 				{
@@ -898,7 +896,7 @@ namespace zalvador.Util
 			}
 			else
 			{
-				string caption = gv.GetWindowTitle();
+				string caption = GlobalValues.GetWindowTitle();
 				dr = MessageBox.Show(parent, message, caption, buttons, icon, defaults);
 			}
 

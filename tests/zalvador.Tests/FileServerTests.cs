@@ -19,7 +19,7 @@ namespace zalvador.Tests
         {
             await Stand.LoadAsync();
             var games = new GameManager(dir, "manifest");
-            using (var session = gv.GameFileConn.CreateSession())
+            using (var session = GlobalValues.GameFileConn.CreateSession())
             {
                 session.Open();
                 await games.LoadSettings(session, None);
@@ -35,7 +35,7 @@ namespace zalvador.Tests
             Assert.Equal(new[] { "サンプルゲーム1", "サンプルゲーム2", "サンプルゲーム3" }, games.Games.Select(g => g.Manifest.Name));
             Assert.Equal(new[] { "1.1.0", "1.0.0" }, games.GamesByCode["sample1"].Versions.Select(v => v.Version.VersionKey));
 
-            using (var session = new CountingSource(gv.GameFileConn.CreateSession()))
+            using (var session = new CountingSource(GlobalValues.GameFileConn.CreateSession()))
             {
                 await new GameManager(dir, "manifest").LoadSettings(session, None);
                 Assert.Equal(1, session.Downloads); // the checksum only
@@ -116,7 +116,7 @@ namespace zalvador.Tests
             var patches = Directory.CreateDirectory(Path.Combine(Stand.Run, "ftp", "game", "diff", "sub"));
             File.WriteAllText(Path.Combine(patches.FullName, ExeManifestManager.BuildDiffFileName("b", ".txt", stale.ToCsum(), large.Crc)), "patch");
             await Stand.LoadAsync();
-            using (var session = gv.GameFileConn.CreateSession())
+            using (var session = GlobalValues.GameFileConn.CreateSession())
             {
                 session.Open();
                 var queued = await new ExeManifestManager(manifest).PrepareUpdateDir(session, "diff", dir, update, None);
@@ -139,7 +139,7 @@ namespace zalvador.Tests
             Stand.CleanInstalls();
             try
             {
-                var installs = new InstallManager(gv.GameInstallationDirectory);
+                var installs = new InstallManager(GlobalValues.GameInstallationDirectory);
                 await installs.LoadManifestAsync(games, None);
                 installs.CreateInstallation(games, games.GamesByCode["sample1"].Versions[0]);
                 installs.CreateInstallation(games, games.GamesByCode["sample2"].Versions[0]);

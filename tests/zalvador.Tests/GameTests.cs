@@ -74,11 +74,11 @@ namespace zalvador.Tests
         {
             await Stand.LoadAsync();
             Stand.CleanInstalls();
-            var games = await FileServerTests.LoadGamesAsync(gv.GameInstallationDirectory);
-            var installs = new InstallManager(gv.GameInstallationDirectory);
+            var games = await FileServerTests.LoadGamesAsync(GlobalValues.GameInstallationDirectory);
+            var installs = new InstallManager(GlobalValues.GameInstallationDirectory);
             await installs.LoadManifestAsync(games, None);
             var install = installs.CreateInstallation(games, games.GamesByCode[code].VersionsByKey[versionKey]);
-            using (var session = gv.GameFileConn.CreateSession())
+            using (var session = GlobalValues.GameFileConn.CreateSession())
             {
                 Assert.True(await new UpdateGameTool(install, install.RefVersion.Version).UpdateAsync(null, session, e => { }, null, new CancellationTokenSource()));
             }

@@ -38,7 +38,7 @@ namespace zalvador.Tests
             {
                 fi.CopyTo(Path.Combine(app.FullName, fi.Name));
             }
-            var tool = new UpdateTool(new FileInfo(Path.Combine(app.FullName, "zalvador.exe")), gv.LauncherFileConn);
+            var tool = new UpdateTool(new FileInfo(Path.Combine(app.FullName, "zalvador.exe")), GlobalValues.LauncherFileConn);
             Assert.False(await tool.Step0CheckForUpdate(None));
 
             File.WriteAllText(Path.Combine(app.FullName, "zalvador.exe.config"), "<configuration />");

@@ -30,7 +30,7 @@ namespace zalvador.Tests
             {
                 File.Copy(Path.Combine(Run, ini), ini, true);
             }
-            await gv.LoadGlobalValues();
+            await GlobalValues.LoadGlobalValues();
         }
 
         public static string MailCode(string mail)
@@ -51,7 +51,7 @@ namespace zalvador.Tests
         /// </summary>
         public static void CleanInstalls()
         {
-            var dir = gv.GameInstallationDirectory;
+            var dir = GlobalValues.GameInstallationDirectory;
             foreach (var fi in dir.GetFiles("*.imanifest"))
             {
                 fi.Delete();
@@ -73,7 +73,7 @@ namespace zalvador.Tests
             File.WriteAllText(Path.Combine(dir.FullName, "current.manifest"), "{\"Name\":\"zalvador.exe\",\"FileCount\":0}");
             await LoadAsync();
             File.WriteAllText("rl.ini", File.ReadAllText("rl.ini").Replace("/launcher", "/current"));
-            await gv.LoadGlobalValues();
+            await GlobalValues.LoadGlobalValues();
         }
     }
 

@@ -22,7 +22,7 @@ namespace zalvador.Tests
             new UserIdentity("saved@example.com", "abcd1234").SaveToRegistry();
             var model = new MainFormModel();
             await model.StartAsync();
-            Assert.Equal(gv.GetWindowTitle(), model.Title);
+            Assert.Equal(GlobalValues.GetWindowTitle(), model.Title);
             Assert.Equal("saved@example.com", model.LoginToolStripMenuItemText);
             Assert.True(model.AccntToolStripMenuItemVisible);
 
@@ -87,7 +87,7 @@ namespace zalvador.Tests
                 Directory.Delete(logs, true);
             }
             // the machine's install folder is a file
-            string machineKey = gv.REGISTRY_ROOT + @"\" + gv.LAUNCHER_REGKEY, file = Path.GetTempFileName();
+            string machineKey = GlobalValues.REGISTRY_ROOT + @"\" + GlobalValues.LAUNCHER_REGKEY, file = Path.GetTempFileName();
             using (var key = Registry.LocalMachine.CreateSubKey(machineKey))
             {
                 key.SetValue("dstpath", file);
@@ -108,7 +108,7 @@ namespace zalvador.Tests
             {
                 Registry.LocalMachine.DeleteSubKeyTree(machineKey, false);
                 File.Delete(file);
-                await gv.LoadGlobalValues();
+                await GlobalValues.LoadGlobalValues();
                 Environment.ExitCode = 0;
             }
         }

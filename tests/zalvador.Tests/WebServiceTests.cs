@@ -60,13 +60,13 @@ namespace zalvador.Tests
             await info.UpdateInformationAsync();
             Assert.True(File.Exists(Path.Combine(dir.FullName, "active_information.txt")));
             Assert.True(File.Exists(Path.Combine(dir.FullName, "error", "error_information.html")));
-            Assert.Equal(m.NetCombine(gv.ZalvadorConnectUrl, "data/customer/information/info.html"), info.GetInfoUri().AbsoluteUri);
+            Assert.Equal(m.NetCombine(GlobalValues.ZalvadorConnectUrl, "data/customer/information/info.html"), info.GetInfoUri().AbsoluteUri);
 
             // the service is down: the local error page is shown
             File.WriteAllText("rz.ini", "http://127.0.0.1:9/");
             try
             {
-                await gv.LoadGlobalValues();
+                await GlobalValues.LoadGlobalValues();
                 var down = new UpdateInformation(dir);
                 await down.UpdateInformationAsync();
                 Assert.Equal(Path.Combine(dir.FullName, "error", "error_information.html"), down.GetInfoUri().LocalPath);

@@ -10,7 +10,7 @@ namespace zalvador.Util
     /// <summary>
     /// Process-wide connection settings and install paths, filled once by LoadGlobalValues.
     /// </summary>
-    internal static class gv
+    internal static class GlobalValues
     {
         public const string REGISTRY_ROOT = @"SOFTWARE\AlreLin Beta Corporation";
         public const string LAUNCHER_REGKEY = @"evrerel";
@@ -69,9 +69,9 @@ namespace zalvador.Util
 
             // Local ini files, when present, override the built-in connections. These are relative
             // paths, so they resolve against the current working directory.
-            LauncherFileConn = await gs("rl.ini", LauncherFileConn);
-            GameFileConn = await gs("rg.ini", GameFileConn);
-            ZalvadorConnectUrl = await gsUrl("rz.ini", ZalvadorConnectUrl);
+            LauncherFileConn = await ReadConnectionFileAsync("rl.ini", LauncherFileConn);
+            GameFileConn = await ReadConnectionFileAsync("rg.ini", GameFileConn);
+            ZalvadorConnectUrl = await ReadUrlFileAsync("rz.ini", ZalvadorConnectUrl);
             GameInstallationDirectory = AssignGameInstallationDirectory();
         }
 
@@ -79,7 +79,7 @@ namespace zalvador.Util
         /// Returns the connection from the file, or the default if the file is missing, empty or
         /// unreadable. Every error is swallowed.
         /// </summary>
-        internal static async Task<FileConnection> gs(string fileName, FileConnection defaultFtpConn)
+        internal static async Task<FileConnection> ReadConnectionFileAsync(string fileName, FileConnection defaultFtpConn)
         {
             // used by testers so they don't have to register the connection in their real registry
             var ftpc = defaultFtpConn;
@@ -104,7 +104,7 @@ namespace zalvador.Util
         /// Returns the file's trimmed text, or the default if the file is missing, empty or
         /// unreadable.
         /// </summary>
-        internal static async Task<string?> gsUrl(string fileName, string? defaultUrl)
+        internal static async Task<string?> ReadUrlFileAsync(string fileName, string? defaultUrl)
         {
             try
             {
