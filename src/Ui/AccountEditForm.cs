@@ -143,10 +143,8 @@ namespace zalvador.Ui
 
         private async void btnUpdate_Click(object sender, EventArgs e)
         {
-            bool valid = _model.Validate();
-
             // Nothing is sent while any field fails validation.
-            if (!valid)
+            if (!_model.Validate())
                 return;
 
             await m.RetrySectionAsync(this.ParentForm, async () =>
@@ -166,9 +164,8 @@ namespace zalvador.Ui
             if (e.Error is TaskCanceledException)
                 return;
 
-            DialogResult result = m.ShowMessageBox(this, e.Error, MessageBoxButtons.RetryCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             // The Retry or Cancel choice is handed back to the model.
-            e.Result = result;
+            e.Result = m.ShowMessageBox(this, e.Error, MessageBoxButtons.RetryCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
 
         protected override void Dispose(bool disposing)

@@ -129,8 +129,7 @@ namespace zalvador.Ui
             }
 
             // The user's Retry or Cancel choice is handed back to the model through e.Result.
-            DialogResult res = Util.m.ShowMessageBox(this, e.Error, MessageBoxButtons.RetryCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
-            e.Result = res;
+            e.Result = Util.m.ShowMessageBox(this, e.Error, MessageBoxButtons.RetryCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
 
         public override string ToString()

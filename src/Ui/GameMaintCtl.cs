@@ -154,8 +154,7 @@ namespace zalvador.Ui
             {
                 using (var ufrm = new UpdateGameForm(e.Install, e.UpgradeToVersion, e.ProcessMessage))
                 {
-                    var result = ufrm.ShowDialog(this);
-                    return e.Result = result;
+                    return e.Result = ufrm.ShowDialog(this);
                 }
             }
             finally
@@ -253,7 +252,7 @@ namespace zalvador.Ui
         {
             // The menu opens just below the label, one pixel to its left; with the designer height
             // of 30 it opens 30 pixels down.
-            cmsPopup.Show(others_label, -1, (int)others_label.Height);
+            cmsPopup.Show(others_label, -1, others_label.Height);
         }
 
         private void Log_Click(object sender, EventArgs e)
@@ -302,8 +301,7 @@ namespace zalvador.Ui
             {
                 return;
             }
-            DialogResult r = m.ShowMessageBox(this, e.Error, MessageBoxButtons.RetryCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
-            e.Result = r;
+            e.Result = m.ShowMessageBox(this, e.Error, MessageBoxButtons.RetryCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
     }
 }

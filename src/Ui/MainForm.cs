@@ -269,8 +269,7 @@ namespace zalvador.Ui {
                 return;
             }
             // リトライ可能な例外
-            System.Windows.Forms.DialogResult result = zalvador.Util.m.ShowMessageBox(this, e.Error, System.Windows.Forms.MessageBoxButtons.RetryCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
-            e.Result = result;
+            e.Result = zalvador.Util.m.ShowMessageBox(this, e.Error, System.Windows.Forms.MessageBoxButtons.RetryCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
 
         /// <summary>

@@ -253,24 +253,17 @@ namespace zalvador.Util
                             OnUpdateProgress?.Invoke(upa);
 
 
-                            if (RetryQueryResult.Cancel == await RetrySectionAsync(parent, new Func<Task>(async () =>
-                                                                                                             {
-                                                                                                                 var dlr = session.GetFileAsync(altFrom, diff.Directory, cts.Token);
-                                                                                                                 double lastProgress = 0;
-                                                                                                                 while (!dlr.IsDone && !cts.IsCancellationRequested)
-                                                                                                                 {
-                                                                                                                     await Task.Delay(1, cts.Token);
-                                                                                                                     var pct = dlr.FileProgress;
-                                                                                                                     // ignore backward-or-"no" movement
-                                                                                                                     if (lastProgress < pct)
-                                                                                                                     {
-                                                                                                                         lastProgress = pct;
-                                                                                                                     }
-                                                                                                                 }
+                            if (RetryQueryResult.Cancel == await RetrySectionAsync(parent, async () =>
+                            {
+                                var dlr = session.GetFileAsync(altFrom, diff.Directory, cts.Token);
+                                while (!dlr.IsDone && !cts.IsCancellationRequested)
+                                {
+                                    await Task.Delay(1, cts.Token);
+                                }
 
-                                                                                                                 if (null != dlr.Exception)
-                                                                                                                     throw dlr.Exception;
-                                                                                                             })))
+                                if (null != dlr.Exception)
+                                    throw dlr.Exception;
+                            }))
                             {
                                 cts.Cancel();
                                 ct.ThrowIfCancellationRequested();
@@ -330,24 +323,17 @@ namespace zalvador.Util
                         upa.SetFile(f, totalProcessed);
                         OnUpdateProgress?.Invoke(upa);
 
-                        if (RetryQueryResult.Cancel == await RetrySectionAsync(parent, new Func<Task>(async () =>
-                                                                                                         {
-                                                                                                             var dlr = session.GetFileAsync(from, to.Directory!, cts.Token);
-                                                                                                             double lastProgress = 0;
-                                                                                                             while (!dlr.IsDone && !cts.IsCancellationRequested)
-                                                                                                             {
-                                                                                                                 await Task.Delay(1, cts.Token);
-                                                                                                                 var pct = dlr.FileProgress;
-                                                                                                                 // ignore backward-or-"no" movement
-                                                                                                                 if (lastProgress < pct)
-                                                                                                                 {
-                                                                                                                     lastProgress = pct;
-                                                                                                                 }
-                                                                                                             }
+                        if (RetryQueryResult.Cancel == await RetrySectionAsync(parent, async () =>
+                        {
+                            var dlr = session.GetFileAsync(from, to.Directory!, cts.Token);
+                            while (!dlr.IsDone && !cts.IsCancellationRequested)
+                            {
+                                await Task.Delay(1, cts.Token);
+                            }
 
-                                                                                                             if (null != dlr.Exception)
-                                                                                                                 throw dlr.Exception;
-                                                                                                         })))
+                            if (null != dlr.Exception)
+                                throw dlr.Exception;
+                        }))
                         {
                             cts.Cancel();
                             ct.ThrowIfCancellationRequested();

@@ -30,8 +30,7 @@ namespace zalvador.Util
             Installs = new List<Installation>();
             // Only .imanifest files are loaded. Unparsable files and installs whose game or
             // version is no longer listed are skipped silently.
-            var fis = LocalInstallDir.GetFiles("*.imanifest");
-            foreach (var file in fis)
+            foreach (var file in LocalInstallDir.GetFiles("*.imanifest"))
             {
                 if (!file.Exists)
                     continue;

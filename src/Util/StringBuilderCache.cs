@@ -119,11 +119,10 @@ namespace zalvador.Util {
             public override string ToString() => Value?.ToString() ?? "";
 
             public string ToDebuggerString() {
-                var s = $"Uses={TotalUses} cchcnt={s_cache.Count} maxlen={MaxLength}" +
+                return $"Uses={TotalUses} cchcnt={s_cache.Count} maxlen={MaxLength}" +
                     $"{(TotalOverflow == 0 ? "" : "*ovrflw=" + TotalOverflow)}" +
                     $"{(TotalOverSize == 0 ? "" : " *ovrsiz=" + TotalOverSize)}" +
                     $" nxtinicap={s_nextInitialCapacity} txt={Value}";
-                return s;
             }
 
             /// <summary>

@@ -48,8 +48,7 @@ namespace zalvador.Util
         {
             // Adds the current file's partial progress to the completed total. File must be set
             // first through SetFile.
-            var pct = (byte)(TotalSize == 0 ? 0 : (TotalProcessed + File!.DownloadSize * e.ProgressPercentage / 100.0f) / TotalSize * 100.0f);
-            SendUpdate(pct);
+            SendUpdate((byte)(TotalSize == 0 ? 0 : (TotalProcessed + File!.DownloadSize * e.ProgressPercentage / 100.0f) / TotalSize * 100.0f));
         }
 
         private void SendUpdate(byte pct)

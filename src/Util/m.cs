@@ -142,7 +142,7 @@ namespace zalvador.Util
 
 		public static DirectoryInfo ExeDir { get; } = ExeFile.Directory;
 
-		public static string Version { get; } = $"{EntryAssemblyVersion}{string.Empty}";
+		public static string Version { get; } = $"{EntryAssemblyVersion}";
 
 		private static string s_source = null;
 
@@ -183,12 +183,10 @@ namespace zalvador.Util
 
 		public static async Task<string> ReadStringFileAsync(FileInfo fileToRead, CancellationToken ct)
 		{
-			string text = null;
 			using (StreamReader sr = new StreamReader(fileToRead.FullName))
 			{
-				text = await sr.ReadToEndAsync();
+				return await sr.ReadToEndAsync();
 			}
-			return text;
 		}
 
 		public const string MANIFEST_EXT = ".manifest";
@@ -575,8 +573,7 @@ namespace zalvador.Util
 
 		public static long ToCsum(this string text)
 		{
-			byte[] intemp = Encoding.UTF8.GetBytes(text);
-			byte[] hash = SHA1.ComputeHash(intemp);
+			byte[] hash = SHA1.ComputeHash(Encoding.UTF8.GetBytes(text));
 
 			long sum = 0;
 
@@ -596,8 +593,7 @@ namespace zalvador.Util
 				return 0;
 			}
 
-			byte[] inpdata = File.ReadAllBytes(fi.FullName);
-			byte[] hash = SHA1.ComputeHash(inpdata);
+			byte[] hash = SHA1.ComputeHash(File.ReadAllBytes(fi.FullName));
 
 			long sum = 0;
 
@@ -871,9 +867,7 @@ namespace zalvador.Util
 					using (var sb = StringBuilderCache.Use())
 					{
 						ex.ToShortDesc(sb);
-						string msgBoxText = sb.ToString();
-
-						dr = MessageBox.Show(parent, msgBoxText, caption, buttons, icon, defaults);
+						dr = MessageBox.Show(parent, sb.ToString(), caption, buttons, icon, defaults);
 					}
 				}
 			}
@@ -896,8 +890,7 @@ namespace zalvador.Util
 			}
 			else
 			{
-				string caption = GlobalValues.GetWindowTitle();
-				dr = MessageBox.Show(parent, message, caption, buttons, icon, defaults);
+				dr = MessageBox.Show(parent, message, GlobalValues.GetWindowTitle(), buttons, icon, defaults);
 			}
 
 			return dr;
