@@ -148,7 +148,7 @@ namespace zalvador.Ui {
                 try {
                     await _model.StartAsync();
                 } catch (UnauthorizedAccessException ex) {
-                    zalvador.Util.m.MessageDialog(this, "実行するには管理者権限が必要です。\n権限が不足している場合は、システム管理者に問い合わせください。", System.Windows.Forms.MessageBoxButtons.OK);
+                    zalvador.Util.m.MessageDialog(this, zalvador.Util.m.UNAUTHORIZED_ACCESS_MESSAGE, System.Windows.Forms.MessageBoxButtons.OK);
                     Program.Exit(Program.MakeErrCode(ReturnCodes.Exception, ex.Message));
                     WriteErrorLogToFile(ex);
                     return;
@@ -210,7 +210,7 @@ namespace zalvador.Ui {
             // Creates the Logs folder under the application base directory on first use.
             try
             {
-                string logDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs");
+                string logDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, zalvador.Util.m.LOG_FOLDER);
                 if (!System.IO.Directory.Exists(logDir)) { System.IO.Directory.CreateDirectory(logDir); }
 
                 // File names resolve to the second, so two errors in the same second share one

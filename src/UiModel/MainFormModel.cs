@@ -464,7 +464,7 @@ namespace zalvador.UiModel
 
         public void OpenErrorLogFolder()
         {
-            String dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs");
+            String dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, m.LOG_FOLDER);
             if (Directory.Exists(dir))
             {
                 System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo();

@@ -148,7 +148,7 @@ namespace zalvador.Util
                     // Patches are looked for only for files over 1,000,000 and under 300,000,000
                     // bytes that had a readable old copy (nonzero Crc), because a patch needs an
                     // existing source file.
-                    if (hasDiffFolder && (wf.File.Size > 1000000) && (wf.File.Size < 300000000) && (updateFi.Crc != 0))
+                    if (hasDiffFolder && (wf.File.Size > MINIMUM_DELTA_SIZE) && (wf.File.Size < MAXIMUM_DELTA_SIZE) && (updateFi.Crc != 0))
                     {
                         // The patch name encodes both checksums, so a patch is only picked up when
                         // it matches exactly this old-to-new change.

@@ -59,19 +59,19 @@ namespace zalvador.Util
         {
             if (!testMode)
             {
-                var settingsCrcPath = NetCombine(RemoteManifestFolder, "settings.crc");
+                var settingsCrcPath = NetCombine(RemoteManifestFolder, SETTINGS_CRC_FILE);
                 // An unreadable checksum leaves Settings and Games unchanged, so callers must
                 // handle Games staying null.
                 if (!long.TryParse(await session.DownloadStringAsync(settingsCrcPath, ct), out var crc))
                     return;
-                Settings = JsonConvert.DeserializeObject<SettingsManifest>(await GetOrDownloadFileAsync(session, NetCombine(RemoteManifestFolder, "settings.manifest"), "settings.crc", crc, ct));
+                Settings = JsonConvert.DeserializeObject<SettingsManifest>(await GetOrDownloadFileAsync(session, NetCombine(RemoteManifestFolder, SETTINGS_MANIFEST_FILE), SETTINGS_CRC_FILE, crc, ct));
             }
             else
             {
-                var settingsCrcPath = NetCombine(RemoteManifestFolder, "settings_test.crc");
+                var settingsCrcPath = NetCombine(RemoteManifestFolder, SETTINGS_TEST_CRC_FILE);
                 if (!long.TryParse(await session.DownloadStringAsync(settingsCrcPath, ct), out var crc))
                     return;
-                Settings = JsonConvert.DeserializeObject<SettingsManifest>(await GetOrDownloadFileAsync(session, NetCombine(RemoteManifestFolder, "settings_test.manifest"), "settings_test.crc", crc, ct));
+                Settings = JsonConvert.DeserializeObject<SettingsManifest>(await GetOrDownloadFileAsync(session, NetCombine(RemoteManifestFolder, SETTINGS_TEST_MANIFEST_FILE), SETTINGS_TEST_CRC_FILE, crc, ct));
             }
 
             if (Settings == null)

@@ -28,13 +28,13 @@ namespace zalvador.Util
         public static RegistryKey? OpenUserRegistryKey(string title)
         {
             // Opens with write access and creates the key if it is missing.
-            return Registry.CurrentUser.CreateSubKey(@"SOFTWARE\AlreLin Beta Corporation\" + title, true);
+            return Registry.CurrentUser.CreateSubKey(REGISTRY_ROOT + @"\" + title, true);
         }
 
         public static RegistryKey? OpenMachineRegistryKey(string title)
         {
             // Read-only. Returns null if the key does not exist.
-            return Registry.LocalMachine.OpenSubKey(@"SOFTWARE\AlreLin Beta Corporation\" + title);
+            return Registry.LocalMachine.OpenSubKey(REGISTRY_ROOT + @"\" + title);
         }
 
         public static FileConnection? LauncherFileConn { get; private set; }
@@ -69,8 +69,8 @@ namespace zalvador.Util
 
             // Local ini files, when present, override the built-in connections. These are relative
             // paths, so they resolve against the current working directory.
-            LauncherFileConn = await ReadConnectionFileAsync("rl.ini", LauncherFileConn);
-            GameFileConn = await ReadConnectionFileAsync("rg.ini", GameFileConn);
+            LauncherFileConn = await ReadConnectionFileAsync(DOWNLOAD_ONLY_LAUNCHER_FTP_CONNECTION_INI_FILENAME, LauncherFileConn);
+            GameFileConn = await ReadConnectionFileAsync(DOWNLOAD_ONLY_GAME_FTP_CONNECTION_INI_FILENAME, GameFileConn);
             ZalvadorConnectUrl = await ReadUrlFileAsync("rz.ini", ZalvadorConnectUrl);
             GameInstallationDirectory = AssignGameInstallationDirectory();
         }

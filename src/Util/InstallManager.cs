@@ -30,7 +30,7 @@ namespace zalvador.Util
             Installs = new List<Installation>();
             // Only .imanifest files are loaded. Unparsable files and installs whose game or
             // version is no longer listed are skipped silently.
-            foreach (var file in LocalInstallDir.GetFiles("*.imanifest"))
+            foreach (var file in LocalInstallDir.GetFiles("*" + INSTALLATION_MANIFEST_EXT))
             {
                 if (!file.Exists)
                     continue;

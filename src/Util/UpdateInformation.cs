@@ -31,9 +31,9 @@ namespace zalvador.Util
         public UpdateInformation(DirectoryInfo localDir)
         {
             _localDir = localDir;
-            _localFile = m.FileCombine(_localDir, "active_information.txt");
+            _localFile = m.FileCombine(_localDir, m.ACTIVE_INFORMATION_FILE);
             _connDir = m.NetCombine(GlobalValues.ZalvadorConnectUrl, INFO_DIR);
-            _connFile = m.NetCombine(_connDir, "active_information.txt");
+            _connFile = m.NetCombine(_connDir, m.ACTIVE_INFORMATION_FILE);
         }
 
         public async Task UpdateInformationAsync()
