@@ -257,7 +257,7 @@ namespace zalvador.UiModel
         /// State loop. Each case either sets the next state and continues, or stops with break or
         /// return. Whichever way it leaves, the inner finally refreshes the controls. The loop ends
         /// only on reaching AllowPlay or on an exit path. requested is false for automatic checks,
-        /// and then no dialog is ever shown.
+        /// and then no prompt is shown.
         /// </summary>
         public async Task ProcessState(bool requested, bool initialInstall, bool startGameIfOk, CancellationToken ct)
         {

@@ -279,7 +279,8 @@ namespace zalvador.UiModel
         /// <summary>
         /// Returns a permutation of Items indexes ordered by the chosen date, and also stores it in
         /// _itemOrder. Unparsable or missing dates are pushed to the end in either direction. For
-        /// SortType.None every entry gets the same fallback date, so the order stays as it is.
+        /// SortType.None every entry gets the same fallback date, so the order stays as it is, or
+        /// is reversed when isDesc is true.
         /// </summary>
         public int[] GetDateSortOrder(SortType sType, bool isDesc, string text)
         {

@@ -106,8 +106,8 @@ namespace zalvador.Util
 
             foreach (var wf in _manifest.Contents.WalkFiles())
             {
-                // Progress for this phase counts files, not bytes, because the first argument is
-                // the manifest's FileCount.
+                // Progress for this phase counts files, not bytes, because the total given to
+                // UpdateProgressArg is the manifest's FileCount.
                 upa.SetFile(null, fileCount++);
                 // Yields to the UI once per file and lets cancellation take effect between files.
                 await Task.Delay(1, ct);

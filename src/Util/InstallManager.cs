@@ -28,8 +28,8 @@ namespace zalvador.Util
         {
             m.CreateDirectoryTree(LocalInstallDir);
             Installs = new List<Installation>();
-            // Only .imanifest files are loaded. Unparsable files and installs whose game or
-            // version is no longer listed are skipped silently.
+            // Only .imanifest files are loaded. Unparsable files and installs whose version is
+            // found neither in the catalogue nor in their archived manifest are skipped silently.
             foreach (var file in LocalInstallDir.GetFiles("*" + INSTALLATION_MANIFEST_EXT))
             {
                 if (!file.Exists)
@@ -41,7 +41,7 @@ namespace zalvador.Util
                     if (installationManifest == null)
                         continue;
                     // GamesByCode is null until LoadSettings succeeds, so calling this first
-                    // throws.
+                    // skips every install.
                     gm.GamesByCode!.TryGetValue(installationManifest.GameCode, out var game);
 
                     GameVersion? gameVersion = null;

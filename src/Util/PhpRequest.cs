@@ -36,7 +36,7 @@ namespace zalvador.Util {
         public string Url { get; set; }
 
         /// <summary>
-        /// If null, the local physical address is used, otherwise the address of the interface that reaches Url.
+        /// If null, the local physical address is used, or failing that the address of the interface that reaches Url.
         /// </summary>
         public string MacAddress { get; set; }
 
@@ -90,8 +90,7 @@ namespace zalvador.Util {
 
         public async Task<PhpResult> Post(CancellationToken ct) {
             Result = new PhpResult();
-            // When Url is null the request goes to a fixed fallback base instead of throwing on
-            // the combine.
+            // When Url is null the request goes to a fixed fallback base.
             var newUrl = m.NetCombine(Url ?? "_jid-!~Q_^y_^uKM[GqGROn ", _phpPathFileName);
             try {
                 // The MAC value is only filled in if AddMacAddress() put the key in; the order is
@@ -99,8 +98,6 @@ namespace zalvador.Util {
                 // then empty.
                 if (_dic.ContainsKey(MAC_ADDR_PARM))
                     _dic[MAC_ADDR_PARM] = MacAddress ?? GetLocalPhysicalAddress() ?? GetCurrentMac(Url) ?? "";
-                // Built inside the try so a duplicate-free dictionary is still required: Add()
-                // throws on a repeated key, which happens outside Post.
                 var content = new FormUrlEncodedContent(_dic);
                 var resp = await _hc.PostAsync(newUrl, content, ct);
                 var s = await resp.Content.ReadAsStringAsync();
@@ -195,7 +192,7 @@ namespace zalvador.Util {
             IsValid ? Response : $"[{ResponseCode}] {Response}";
 
         /// <summary>
-        /// Either int 0,1 or curl error code. parsed as first number in response
+        /// The first number in the response; int.MaxValue when there is none
         /// </summary>
         public int ResponseCode { get; set; }
 

@@ -13,7 +13,7 @@ namespace zalvador.Util {
         readonly string _name;
 
         /// <summary>
-        /// Construct new managed this time around
+        /// True while this instance holds the semaphore
         /// </summary>
         public bool IsOwned { get; private set; }
 

@@ -43,7 +43,7 @@ namespace zalvador.Util {
         }
 
         /// <summary>
-        /// Control download manager thing
+        /// Downloads and applies the target version; false when the exe manifest does not match its checksum.
         /// </summary>
         public async Task<bool> UpdateAsync(IWin32Window parent, IFileSource session, Action<UpdateProgressArg> callback, Action stateUpdate, CancellationTokenSource cts) {
             var installDir = _install.InstallDir;
@@ -76,7 +76,6 @@ namespace zalvador.Util {
                 return false;
             var exeManifestMgr = new ExeManifestManager(exeManifest);
 
-            // find fill down list
             _install.SaveData.UpdateToVersionKey = _toGameVersion.VersionKey;
             // Saved as in progress before any file changes, so an interruption leaves
             // IsInstallValid returning null until a later update finishes.

@@ -6,10 +6,6 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace PleOps.XdeltaSharp
-{
-}
-
 namespace PleOps.XdeltaSharp.Decoder
 {
     public class Decoder

@@ -10,7 +10,6 @@ using zalvador.Util;
 
 namespace zalvador.Tests
 {
-    // Models make controls on pool threads; a WinForms context there would catch their awaits.
     public class AccountTests : IDisposable
     {
         private const string Pw = "パスワードが正しく入力されていません。", Dob = "生年月日が正しく入力されていません。",
