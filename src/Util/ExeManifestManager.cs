@@ -132,15 +132,15 @@ namespace zalvador.Util
                         if (updateFi.Exists)
                             updateFi.File.Delete();
 
-                        var fi2 = await IsFileValidAsync(WithinDirectory(wf.ToFileInfo(localDirectory), localDirectory), f.Crc, ct);
-                        if (fi2.Valid)
+                        var localFi = await IsFileValidAsync(WithinDirectory(wf.ToFileInfo(localDirectory), localDirectory), f.Crc, ct);
+                        if (localFi.Valid)
                         {
                             m.CreateDirectoryTree(updateFi.File.Directory);
-                            fi2.File.CopyTo(updateFi.File.FullName, true);
+                            localFi.File.CopyTo(updateFi.File.FullName, true);
                         }
                         // The stale checksum no longer describes the update copy, so no patch is
                         // looked up from it.
-                        updateFi.Crc = fi2.Valid ? fi2.Crc : 0;
+                        updateFi.Crc = localFi.Valid ? localFi.Crc : 0;
                     }
 
                     FileSourceInfo? diffInfo = null;
