@@ -214,10 +214,14 @@ namespace zalvador.UiModel
             List<string> installed_products = new List<string>();
 
             // Only installs with save data are listed, with the most recently played first and
-            // install date breaking ties. Their product ids are collected to skip them in the next
-            // loop.
+            // install date breaking ties. Each product is listed once, through its first record in
+            // that order. Their product ids are collected to skip them here and in the next loop.
             foreach (Installation inst in installMgr.Installs.Where(inst => inst.SaveData != null).OrderByDescending(inst => inst.SaveData.LastPlayedDate).ThenByDescending(inst => inst.SaveData.InstallationDate))
             {
+                if (installed_products.Contains(inst.RefGame.Manifest.ProductId))
+                {
+                    continue;
+                }
                 this.AddInstall(false, inst);
                 installed_products.Add(inst.RefGame.Manifest.ProductId);
             }

@@ -143,6 +143,8 @@ namespace zalvador.Tests
                 await installs.LoadManifestAsync(games, None);
                 installs.CreateInstallation(games, games.GamesByCode["sample1"].Versions[0]);
                 installs.CreateInstallation(games, games.GamesByCode["sample2"].Versions[0]);
+                // a second record of one game, as a panel left over from a sign-in's refresh saves it
+                installs.CreateInstallation(games, games.GamesByCode["sample2"].Versions[0]);
                 var gone = installs.CreateInstallation(games, games.GamesByCode["sample1"].Versions[0]).SaveData;
                 gone.GameCode = "gone";
                 gone.GameManifestArchive = gone.GameManifestArchive.Replace("\"sample1\"", "\"gone\"").Replace("P0001", "P0009");
